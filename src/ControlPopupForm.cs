@@ -3,6 +3,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Zalteno.Controls.Win32;
 using Helper = Zalteno.Controls.Win32.Helper;
+using Zalteno.Controls.Drawing;
 namespace Zalteno.Controls
 {
 	public class PopupFormEx : PopupFormBase

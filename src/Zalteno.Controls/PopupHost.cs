@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using Zalteno.Controls.Win32;
 using Zalteno.Controls.Win32.Const;
+using Zalteno.Controls.Drawing;
 
 namespace Zalteno.Controls
 {

@@ -3,7 +3,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Zalteno.Controls.Drawing;
 using Zalteno.Controls.Core;
-using Zalteno.Controls.Helper;
 
 namespace Zalteno.Controls
 {

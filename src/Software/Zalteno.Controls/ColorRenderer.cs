@@ -5,6 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Zalteno.Controls.ColorManager;
 using Zalteno.Controls.Win32;
+using Zalteno.Controls.Drawing;
 
 namespace Zalteno.Controls
 {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using Zalteno.Controls.Win32;
 using Zalteno.Controls.Win32.Struct;
+using Zalteno.Controls.Win32.Const;
 
 namespace Zalteno.Controls.Controls
 {

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
+using Zalteno.Controls.Win32;
 
 namespace Zalteno.Controls
 {

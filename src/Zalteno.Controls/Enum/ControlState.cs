@@ -1,0 +1,17 @@
+namespace Zalteno.Controls
+{
+    /// <summary>
+    /// 控件的状态。
+    /// </summary>
+    public enum ControlState
+    {
+        Normal = 0,
+        Hover,
+        Pressed,
+        Highlight,
+        /// <summary>
+        /// ListItem 选中时的状态，绘制同 Pressed。
+        /// </summary>
+        Selectd = Pressed
+    }
+}
