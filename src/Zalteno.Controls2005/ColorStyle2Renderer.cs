@@ -34,7 +34,7 @@ namespace Zalteno.Controls
         /// </summary>
         /// <param name="baseColor">基础颜色，用于设置主题的色彩变化</param>
         public ColorStyle2Renderer(Color baseColor)
-            : base(baseColor)
+            : base(new Style2ColorTable(baseColor))
         {
         }
 

@@ -93,11 +93,11 @@ namespace Zalteno.Controls.Drawing
             }
             else if (Math.Abs(_offsetX) > Math.Abs(_offsetY))
             {
-                count = Math.Abs(_offsetY);
+                count = Math.Abs(_offsetX);
             }
             else if (Math.Abs(_offsetX) < Math.Abs(_offsetY))
             {
-                count = Math.Abs(_offsetX);
+                count = Math.Abs(_offsetY);
             }
 
             fontSize = ChangeFontSize(fontSize);
@@ -155,11 +155,11 @@ namespace Zalteno.Controls.Drawing
             }
             else if (Math.Abs(_offsetX) > Math.Abs(_offsetY))
             {
-                count = Math.Abs(_offsetY);
+                count = Math.Abs(_offsetX);
             }
             else if (Math.Abs(_offsetX) < Math.Abs(_offsetY))
             {
-                count = Math.Abs(_offsetX);
+                count = Math.Abs(_offsetY);
             }
 
             fontSize = ChangeFontSize(fontSize);

@@ -148,6 +148,116 @@ namespace Zalteno.Controls.Drawing
             }
             return false;
         }
+
+        /// <summary>
+        /// 建立带有圆角样式的矩形路径.
+        /// </summary>
+        /// <param name="rect">矩形.</param>
+        /// <param name="radius">圆角的大小 (圆弧外接矩形的边长).</param>
+        /// <param name="style">哪些角是圆角.</param>
+        /// <param name="correction">是否把右边与下边收进一个像素, 使绘制的边线不被裁掉.</param>
+        /// <returns>建立的路径.</returns>
+        public static GraphicsPath CreatePath(Rectangle rect, int radius, RoundStyle style, bool correction)
+        {
+            GraphicsPath path = new GraphicsPath();
+            int radiusCorrection = correction ? 1 : 0;
+            int right = rect.Right - radiusCorrection;
+            int bottom = rect.Bottom - radiusCorrection;
+            bool topLeft = style == RoundStyle.All || style == RoundStyle.Left || style == RoundStyle.Top;
+            bool topRight = style == RoundStyle.All || style == RoundStyle.Right || style == RoundStyle.Top;
+            bool bottomRight = style == RoundStyle.All || style == RoundStyle.Right || style == RoundStyle.Bottom || style == RoundStyle.BottomRight;
+            bool bottomLeft = style == RoundStyle.All || style == RoundStyle.Left || style == RoundStyle.Bottom || style == RoundStyle.BottomLeft;
+            if (radius <= 0 || style == RoundStyle.None)
+            {
+                path.AddRectangle(new Rectangle(rect.X, rect.Y, right - rect.X, bottom - rect.Y));
+                return path;
+            }
+            //按顺时针方向依次加入四个角, 直角只加入角上的点.
+            if (topLeft)
+            {
+                path.AddArc(rect.X, rect.Y, radius, radius, 180, 90);
+            }
+            else
+            {
+                path.AddLine(rect.X, rect.Y, rect.X, rect.Y);
+            }
+            if (topRight)
+            {
+                path.AddArc(right - radius, rect.Y, radius, radius, 270, 90);
+            }
+            else
+            {
+                path.AddLine(right, rect.Y, right, rect.Y);
+            }
+            if (bottomRight)
+            {
+                path.AddArc(right - radius, bottom - radius, radius, radius, 0, 90);
+            }
+            else
+            {
+                path.AddLine(right, bottom, right, bottom);
+            }
+            if (bottomLeft)
+            {
+                path.AddArc(rect.X, bottom - radius, radius, radius, 90, 90);
+            }
+            else
+            {
+                path.AddLine(rect.X, bottom, rect.X, bottom);
+            }
+            path.CloseFigure();
+            return path;
+        }
+
+        /// <summary>
+        /// 建立 TrackBar 滑块的路径: 一端为指向 arrowDirection 的尖角, None 时为圆角矩形.
+        /// 路径在矩形的右边与下边内一个像素.
+        /// </summary>
+        /// <param name="rect">滑块的矩形.</param>
+        /// <param name="arrowDirection">尖角的方向.</param>
+        /// <returns>建立的路径.</returns>
+        public static GraphicsPath CreateTrackBarThumbPath(Rectangle rect, ThumbArrowDirection arrowDirection)
+        {
+            if (arrowDirection == ThumbArrowDirection.None)
+            {
+                return CreatePath(rect, 4, RoundStyle.All, true);
+            }
+            float left = rect.X;
+            float top = rect.Y;
+            float right = rect.Right - 1;
+            float bottom = rect.Bottom - 1;
+            float centerX = (left + right) / 2F;
+            float centerY = (top + bottom) / 2F;
+            float tipX = (right - left) / 2F;//尖角的长度, 使斜边为 45 度.
+            float tipY = (bottom - top) / 2F;
+            PointF[] points = null;
+            switch (arrowDirection)
+            {
+                case ThumbArrowDirection.Up:
+                    points = new PointF[] {
+                        new PointF(centerX, top), new PointF(right, top + tipX), new PointF(right, bottom),
+                        new PointF(left, bottom), new PointF(left, top + tipX) };
+                    break;
+                case ThumbArrowDirection.Down:
+                    points = new PointF[] {
+                        new PointF(left, top), new PointF(right, top), new PointF(right, bottom - tipX),
+                        new PointF(centerX, bottom), new PointF(left, bottom - tipX) };
+                    break;
+                case ThumbArrowDirection.Left:
+                    points = new PointF[] {
+                        new PointF(left, centerY), new PointF(left + tipY, top), new PointF(right, top),
+                        new PointF(right, bottom), new PointF(left + tipY, bottom) };
+                    break;
+                case ThumbArrowDirection.Right:
+                    points = new PointF[] {
+                        new PointF(left, top), new PointF(right - tipY, top), new PointF(right, centerY),
+                        new PointF(right - tipY, bottom), new PointF(left, bottom) };
+                    break;
+            }
+            GraphicsPath path = new GraphicsPath();
+            path.AddPolygon(points);
+            return path;
+        }
         #endregion
     }
 }

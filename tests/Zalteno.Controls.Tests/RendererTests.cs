@@ -1,0 +1,288 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using Xunit;
+using Zalteno.Controls;
+using Zalteno.Controls.ColorManager;
+using Zalteno.Controls.Core;
+using Zalteno.Controls.Drawing;
+
+namespace Zalteno.Controls.Tests
+{
+    public class RendererTests
+    {
+        // Job 1: a ToolStrip painted by ColorRenderer takes its background from the colour table
+        // and shows the dotted grip (SetPixel through the native stand-in).
+        [Fact]
+        public void ToolStripSkin_DrawsTableBackgroundAndGripDots()
+        {
+            ColorRenderer renderer = new ColorRenderer(Color.SeaGreen);
+            using (ToolStrip toolStrip = new ToolStrip())
+            using (Bitmap bmp = new Bitmap(300, 25))
+            {
+                toolStrip.Renderer = renderer;
+                toolStrip.GripStyle = ToolStripGripStyle.Visible;
+                toolStrip.Size = bmp.Size;
+                toolStrip.Items.Add(new ToolStripButton("Button"));
+                toolStrip.DrawToBitmap(bmp, new Rectangle(Point.Empty, bmp.Size));
+
+                Assert.Equal(renderer.ColorTable.Base.ToArgb(), bmp.GetPixel(290, 12).ToArgb());
+                int dark = ControlPaint.Dark(renderer.ColorTable.Base, 0.3f).ToArgb();
+                int dots = 0;
+                for (int x = 0; x < 8; x++)
+                {
+                    for (int y = 0; y < bmp.Height; y++)
+                    {
+                        if (bmp.GetPixel(x, y).ToArgb() == dark)
+                        {
+                            dots++;
+                        }
+                    }
+                }
+                Assert.True(dots >= 4, "grip dots: " + dots);
+            }
+        }
+
+        // Job 2: the base colour gives the palette; it stays readable (dark text, light fills, darker borders).
+        [Fact]
+        public void BaseColour_ChangesPalette_AndKeepsItReadable()
+        {
+            DefaultColorTable blue = new ColorRenderer().ColorTable;
+            DefaultColorTable green = new ColorRenderer(Color.SeaGreen).ColorTable;
+            Style2ColorTable style2 = new ColorStyle2Renderer().Style2ColorTable;
+
+            Assert.NotEqual(blue.Base, green.Base);
+            Assert.NotEqual(blue.BackHover, green.BackHover);
+            Assert.NotEqual(blue.Border, green.Border);
+            Assert.InRange(new HSLColor(green.Base).Hue, Color.SeaGreen.GetHue() - 10, Color.SeaGreen.GetHue() + 10);
+            Assert.NotEqual(blue.CaptionActive, style2.CaptionActive);
+            Assert.NotEqual(style2.CaptionActive, style2.CaprtionActiveMiddle);
+
+            foreach (DefaultColorTable table in new DefaultColorTable[] { blue, green, style2 })
+            {
+                Assert.True(table.Fore.GetBrightness() < 0.3f);
+                foreach (Color back in new Color[] { table.Back, table.Base, table.BackNormal, table.BackHover })
+                {
+                    Assert.True(back.GetBrightness() - table.Fore.GetBrightness() > 0.5f, back.ToString());
+                }
+                Assert.True(table.Border.GetBrightness() < table.Base.GetBrightness() - 0.2f);
+            }
+        }
+
+        // Job 3: setting the renderer raises RendererChanged and skinned forms take the new colours.
+        [Fact]
+        public void SettingRenderer_RaisesRendererChanged_AndReskinsForms()
+        {
+            RendererBase old = RendererManager.Renderer;
+            int raised = 0;
+            EventHandler handler = delegate { raised++; };
+            try
+            {
+                Assert.IsType<ColorRenderer>(old);
+                using (SkinForm form = new SkinForm())
+                {
+                    RendererManager.RendererChanged += handler;
+                    ColorRenderer green = new ColorRenderer(Color.SeaGreen);
+                    RendererManager.Renderer = green;
+
+                    Assert.Equal(1, raised);
+                    Assert.Same(green, RendererManager.Renderer);
+                    Assert.Equal(green.ColorTable.Back, form.BackColor);
+                    Assert.Equal(green.ColorTable.Fore, form.ForeColor);
+                }
+            }
+            finally
+            {
+                RendererManager.RendererChanged -= handler;
+                RendererManager.Renderer = old;
+            }
+        }
+
+        // CreatePath: the corners named by RoundStyle are cut by arcs, the others stay square.
+        [Theory]
+        [InlineData(RoundStyle.None, "")]
+        [InlineData(RoundStyle.All, "TL TR BR BL")]
+        [InlineData(RoundStyle.Left, "TL BL")]
+        [InlineData(RoundStyle.Right, "TR BR")]
+        [InlineData(RoundStyle.Top, "TL TR")]
+        [InlineData(RoundStyle.Bottom, "BR BL")]
+        [InlineData(RoundStyle.BottomLeft, "BL")]
+        [InlineData(RoundStyle.BottomRight, "BR")]
+        public void CreatePath_RoundsTheNamedCorners(RoundStyle style, string rounded)
+        {
+            Rectangle rect = new Rectangle(10, 10, 40, 30);
+            using (GraphicsPath path = GraphicsPathHelper.CreatePath(rect, 16, style, false))
+            {
+                Assert.Equal(!rounded.Contains("TL"), path.IsVisible(11, 11));
+                Assert.Equal(!rounded.Contains("TR"), path.IsVisible(48, 11));
+                Assert.Equal(!rounded.Contains("BR"), path.IsVisible(48, 38));
+                Assert.Equal(!rounded.Contains("BL"), path.IsVisible(11, 38));
+                Assert.True(path.IsVisible(30, 25));
+            }
+        }
+
+        [Fact]
+        public void CreatePath_RadiusZeroIsSquare_AndCorrectionKeepsOnePixelInside()
+        {
+            Rectangle rect = new Rectangle(0, 0, 40, 30);
+            using (GraphicsPath square = GraphicsPathHelper.CreatePath(rect, 0, RoundStyle.All, false))
+            using (GraphicsPath plain = GraphicsPathHelper.CreatePath(rect, 8, RoundStyle.All, false))
+            using (GraphicsPath corrected = GraphicsPathHelper.CreatePath(rect, 8, RoundStyle.All, true))
+            {
+                Assert.True(square.IsVisible(1, 1));
+                Assert.Equal(new Rectangle(0, 0, 40, 30), Rectangle.Round(plain.GetBounds()));
+                Assert.Equal(new Rectangle(0, 0, 39, 29), Rectangle.Round(corrected.GetBounds()));
+            }
+        }
+
+        [Fact]
+        public void CreateTrackBarThumbPath_PointsTowardItsDirection()
+        {
+            Rectangle rect = new Rectangle(0, 0, 11, 21);
+            using (GraphicsPath down = GraphicsPathHelper.CreateTrackBarThumbPath(rect, ThumbArrowDirection.Down))
+            using (GraphicsPath up = GraphicsPathHelper.CreateTrackBarThumbPath(rect, ThumbArrowDirection.Up))
+            {
+                Assert.True(down.IsVisible(1, 1));
+                Assert.False(down.IsVisible(1, 19));
+                Assert.True(down.IsVisible(5, 18));
+                Assert.False(up.IsVisible(1, 1));
+                Assert.True(up.IsVisible(1, 19));
+            }
+        }
+
+        [Fact]
+        public void HslColor_RoundTripsAndUsesDegrees()
+        {
+            foreach (Color c in new Color[] { Color.Red, Color.SeaGreen, Color.FromArgb(51, 153, 255), Color.Gray, Color.FromArgb(200, 17, 230) })
+            {
+                Assert.Equal(c.ToArgb(), new HSLColor(c).Color.ToArgb());
+            }
+
+            HSLColor hsl = new HSLColor(Color.Blue);
+            Assert.Equal(240, hsl.Hue, 3);
+            Assert.Equal(1, hsl.Saturation, 3);
+            Assert.Equal(0.5, hsl.Luminance, 3);
+            hsl.Hue = 120;
+            Assert.Equal(Color.Lime.ToArgb(), hsl.Color.ToArgb());
+            hsl.Hue = 359;
+            hsl.Hue++;
+            Assert.Equal(Color.Red.ToArgb(), hsl.Color.ToArgb());
+            hsl.Luminance = 1;
+            Assert.Equal(Color.White.ToArgb(), hsl.Color.ToArgb());
+            hsl.Luminance = 0.5;
+            hsl.Saturation = 0;
+            Assert.Equal(Color.FromArgb(128, 128, 128).ToArgb(), hsl.Color.ToArgb());
+
+            Assert.Equal(Color.FromArgb(76, 76, 76), ColorHelper.GetGray(Color.Red));
+        }
+
+        // Job 24: both text strategies draw, and the outline widens the measured size.
+        [Fact]
+        public void TextStrategies_DrawAndMeasure()
+        {
+            TextStrategyBase[] strategies = new TextStrategyBase[]
+            {
+                new TextDoubleOutlineStrategy(Color.White, Color.Red, Color.Blue, 2, 2),
+                new ExtrudeStrategy(Color.White, Color.Red, 2, 3, 3)
+            };
+            foreach (TextStrategyBase strategy in strategies)
+            {
+                using (Bitmap bmp = new Bitmap(160, 60))
+                using (Graphics g = Graphics.FromImage(bmp))
+                using (StringFormat format = new StringFormat())
+                {
+                    g.Clear(Color.Black);
+                    Assert.True(strategy.DrawString(g, FontFamily.GenericSansSerif, FontStyle.Bold, 14, "Ab", new Point(10, 10), format));
+                    Assert.True(strategy.DrawString(g, FontFamily.GenericSansSerif, FontStyle.Bold, 14, "Ab", new Rectangle(80, 10, 70, 40), format));
+                    Assert.True(CountNot(bmp, Color.Black, new Rectangle(0, 0, 80, 60)) > 20);
+                    Assert.True(CountNot(bmp, Color.Black, new Rectangle(80, 0, 80, 60)) > 20);
+                }
+            }
+
+            using (Bitmap bmp = new Bitmap(10, 10))
+            using (Graphics g = Graphics.FromImage(bmp))
+            using (StringFormat format = new StringFormat())
+            {
+                float thinW = 0, thinH = 0, thickW = 0, thickH = 0;
+                TextDoubleOutlineStrategy thin = new TextDoubleOutlineStrategy(Color.White, Color.Red, Color.Blue, 1, 1);
+                TextDoubleOutlineStrategy thick = new TextDoubleOutlineStrategy(Color.White, Color.Red, Color.Blue, 4, 4);
+                Assert.True(thin.MeasureString(g, FontFamily.GenericSansSerif, FontStyle.Regular, 14, "Text", new Point(5, 5), format, ref thinW, ref thinH));
+                Assert.True(thick.MeasureString(g, FontFamily.GenericSansSerif, FontStyle.Regular, 14, "Text", new Point(5, 5), format, ref thickW, ref thickH));
+                Assert.True(thinW > 20 && thinH > 10);
+                Assert.Equal(thinW + 6, thickW, 2);
+                Assert.Equal(thinH + 6, thickH, 2);
+            }
+        }
+
+        // Job 25: LinkString splits links and plain runs and lays them out left to right.
+        [Fact]
+        public void LinkString_SplitsRunsAndLaysThemOut()
+        {
+            using (LinkString link = new LinkString("Go to <a href=\"http://a.example\">site</a> now"))
+            using (Font font = new Font(FontFamily.GenericSansSerif, 9))
+            {
+                Assert.Equal(3, link.LinkStringInfos.Count);
+                Assert.False(link.LinkStringInfos[0].IsLink);
+                Assert.Equal("Go to ", link.LinkStringInfos[0].Text);
+                Assert.True(link.LinkStringInfos[1].IsLink);
+                Assert.Equal("site", link.LinkStringInfos[1].Text);
+                Assert.Equal("http://a.example", link.LinkStringInfos[1].Url);
+                Assert.Equal(" now", link.LinkStringInfos[2].Text);
+                Assert.Equal("Go to site now", link.ToString());
+
+                link.CalcLinkStringRect(new Rectangle(10, 5, 300, 20), font);
+                Assert.Equal(new Point(10, 5), link.LinkStringInfos[0].Rect.Location);
+                for (int i = 0; i < 3; i++)
+                {
+                    Assert.Equal(20, link.LinkStringInfos[i].Rect.Height);
+                    Assert.True(link.LinkStringInfos[i].Rect.Width > 0);
+                    if (i > 0)
+                    {
+                        Assert.Equal(link.LinkStringInfos[i - 1].Rect.Right, link.LinkStringInfos[i].Rect.X);
+                    }
+                }
+            }
+        }
+
+        // Job 26: alignment to TextFormatFlags and StringFormat.
+        [Fact]
+        public void TextFormatHelper_MapsAlignments()
+        {
+            TextFormatFlags always = TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine;
+            Assert.Equal(always | TextFormatFlags.VerticalCenter, TextFormatHelper.GetTextFormat(StringAlignment.Near));
+            Assert.Equal(always | TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter, TextFormatHelper.GetTextFormat(StringAlignment.Center));
+            Assert.Equal(always | TextFormatFlags.VerticalCenter | TextFormatFlags.Right, TextFormatHelper.GetTextFormat(StringAlignment.Far));
+
+            Assert.Equal(always | TextFormatFlags.Bottom | TextFormatFlags.Right | TextFormatFlags.RightToLeft,
+                TextFormatHelper.GetTextFormat(ContentAlignment.BottomRight, true));
+            Assert.Equal(always | TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter,
+                TextFormatHelper.GetTextFormat(ContentAlignment.MiddleCenter, false));
+            Assert.Equal(always, TextFormatHelper.GetTextFormat(ContentAlignment.TopLeft, false));
+
+            using (StringFormat format = TextFormatHelper.GetStringFormat(StringAlignment.Far))
+            {
+                Assert.Equal(StringAlignment.Far, format.Alignment);
+                Assert.Equal(StringAlignment.Center, format.LineAlignment);
+                Assert.Equal(StringTrimming.EllipsisCharacter, format.Trimming);
+                Assert.True((format.FormatFlags & StringFormatFlags.LineLimit) != 0);
+            }
+        }
+
+        private static int CountNot(Bitmap bmp, Color color, Rectangle area)
+        {
+            int count = 0;
+            for (int x = area.Left; x < area.Right; x++)
+            {
+                for (int y = area.Top; y < area.Bottom; y++)
+                {
+                    if (bmp.GetPixel(x, y).ToArgb() != color.ToArgb())
+                    {
+                        count++;
+                    }
+                }
+            }
+            return count;
+        }
+    }
+}
