@@ -316,7 +316,7 @@ namespace Zalteno.Controls
                 if (base.ShowIcon != value)
                 {
                     base.ShowIcon = value;
-                    
+                    CreateWndlessControls();
                     this.Invalidate();
                 }
             }
@@ -546,7 +546,13 @@ namespace Zalteno.Controls
                     WmNcActive(ref m);
                     break;
                 case WM_NCCALCSIZE:
+                    break;
                 case WM_NCPAINT:
+                    // Mono 的窗口在 WM_NCPAINT 交给默认处理之后才会再收到 WM_PAINT。
+                    if (Type.GetType("Mono.Runtime") != null)
+                    {
+                        base.WndProc(ref m);
+                    }
                     break;
                 case WM_NCLBUTTONUP:
                     WmNcLButtonUp(ref m);
