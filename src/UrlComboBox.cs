@@ -31,6 +31,7 @@ namespace Zalteno.Controls
         #region 构造函数
 
         public UrlComboBox() {
+            RendererManager.RendererChanged += new EventHandler(RendererChanged);
         }
 
         #endregion
@@ -303,6 +304,7 @@ namespace Zalteno.Controls
         protected override void Dispose(bool disposing) {
             base.Dispose(disposing);
             if (disposing) {
+                RendererManager.RendererChanged -= new EventHandler(RendererChanged);
                 _listBox.Dispose();
                 _dropdownForm.Dispose();
             }

@@ -14,6 +14,7 @@ namespace Zalteno.Controls
     {
         public CustomComboBox()
         {
+            RendererManager.RendererChanged += new EventHandler(RendererChanged);
         }
 
         #region events define
@@ -368,6 +369,7 @@ namespace Zalteno.Controls
             base.Dispose(disposing);
             if (disposing)
             {
+                RendererManager.RendererChanged -= new EventHandler(RendererChanged);
                 this._listBox.Dispose();
                 this._dropdownForm.Dispose();
             }
