@@ -61,7 +61,10 @@ namespace Zalteno.Controls
                         _bPainting = true;
                         NativeMethods.BeginPaint(m.HWnd, ref paintStruct);
                         // use graphics to draw
-                        DrawTrackBar(m.HWnd);
+                        if (!DrawTrackBar(m.HWnd))
+                        {
+                            base.WndProc(ref m);
+                        }
                         NativeMethods.ValidateRect(m.HWnd, ref paintStruct.rcPaint);
                         NativeMethods.EndPaint(m.HWnd, ref paintStruct);
                         _bPainting = false;
@@ -109,7 +112,7 @@ namespace Zalteno.Controls
             return false;
         }
 
-        private void DrawTrackBar(IntPtr hWnd)
+        private Boolean DrawTrackBar(IntPtr hWnd)
         {
             ControlState controlState = ControlState.Normal;
 
@@ -125,6 +128,13 @@ namespace Zalteno.Controls
             NativeMethods.SendMessage(hWnd, 0x0419, 0, ref thumbRect); // TBM_GETTHUMBRECT
             Rectangle trackRect = isHorizontal ? clientRect.Rect :
                 Rectangle.FromLTRB(clientRect.Top, clientRect.Left, clientRect.Bottom, clientRect.Right);
+
+            if (trackRect.IsEmpty) // 本机轨道栏没有给出通道矩形(Windows API 的替身), 由基类绘制
+            {
+                memoryGraphics.Dispose();
+                imageDc.Dispose();
+                return false;
+            }
 
             if (ThumbHovering(thumbRect))
             {
@@ -192,6 +202,7 @@ namespace Zalteno.Controls
             NativeMethods.BitBlt(hdc, 0, 0, Width, Height, imageDc.Hdc, 0, 0, 0x00CC0020); // SRCCOPY
             NativeMethods.ReleaseDC(hWnd, hdc);
             imageDc.Dispose();
+            return true;
         }
     }
 }

@@ -1,0 +1,9 @@
+namespace Zalteno.Controls
+{
+	/// <summary>
+	/// PushPanel 中的 Item
+	/// </summary>
+	public class PushPanelItem
+	{
+	}
+}
