@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using Zalteno.Controls;
@@ -81,7 +82,7 @@ namespace Zalteno.Controls.Tests
             public void Dispose() { RendererManager.Renderer = _old; }
         }
 
-        // Gives a control the mouse input a user would: "OnMouseMove", "OnMouseDown", "OnMouseUp", "OnMouseClick", "OnMouseEnter", "OnMouseLeave".
+        // Calls a control's mouse handler ("OnMouseMove", "OnMouseClick", "OnMouseLeave", ...) as the user's mouse would.
         private static void Mouse(Control control, string handler, Point p = default(Point))
         {
             object e = handler == "OnMouseEnter" || handler == "OnMouseLeave" ? EventArgs.Empty
@@ -94,14 +95,14 @@ namespace Zalteno.Controls.Tests
             return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
         }
 
-        private static Bitmap Paint(Control control)
+        internal static Bitmap Paint(Control control)
         {
             Bitmap bmp = new Bitmap(control.Width, control.Height);
             control.DrawToBitmap(bmp, new Rectangle(Point.Empty, bmp.Size));
             return bmp;
         }
 
-        private static Form ShowForm(params Control[] controls)
+        internal static Form ShowForm(params Control[] controls)
         {
             Form form = new Form { FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Location = Point.Empty, ClientSize = new Size(400, 300) };
             form.Controls.AddRange(controls);
@@ -138,28 +139,20 @@ namespace Zalteno.Controls.Tests
             return bmp;
         }
 
-        // Job 13: WatermarkTextBox paints its border through the renderer and takes its back colour from Enabled/ReadOnly.
-        [Fact]
-        public void WatermarkTextBox_SkinnedBorderAndBackColours()
+        private static Color Pixel(int x, int y, Action<Graphics> paint)
         {
-            using (RendererScope scope = new RendererScope())
-            using (WatermarkTextBox box = new WatermarkTextBox { Bounds = new Rectangle(10, 10, 150, 24) })
-            using (Form form = ShowForm(box))
+            using (Bitmap bmp = Draw(17, 17, paint))
             {
-                Refresh(box, () => scope.Recorder.Calls.Contains("border"));
-                Assert.Contains("border", scope.Recorder.Calls);
-                Assert.Equal(Color.White, box.BackColor);
-                box.ReadOnly = true;
-                Assert.Equal(Color.FromArgb(0xf0, 0xf0, 0xf0), box.BackColor);
-                box.Enabled = false;
-                Assert.Equal(SystemColors.ControlLight, box.BackColor);
+                return bmp.GetPixel(x, y);
             }
         }
 
-        // Rule: the tip shows only while the box is empty and unfocused (it is drawn on the window, so read from the screen).
+        // Job 13: the renderer paints the border; the back colour follows ReadOnly/Enabled; the tip shows only while the
+        // box is empty and unfocused (it is drawn on the window, so it is read from the screen).
         [Fact]
-        public void WatermarkTextBox_TipOnlyWhenEmptyAndUnfocused()
+        public void WatermarkTextBox_BorderBackColoursAndTip()
         {
+            using (RendererScope scope = new RendererScope())
             using (WatermarkTextBox box = new WatermarkTextBox { Bounds = new Rectangle(10, 10, 150, 24), EmptyTextTip = "type here", EmptyTextTipColor = Color.Red })
             using (Button other = new Button { Bounds = new Rectangle(10, 50, 60, 24) })
             using (Form form = ShowForm(box, other))
@@ -178,12 +171,19 @@ namespace Zalteno.Controls.Tests
 
                 other.Focus();
                 Assert.True(Refresh(box, tipShown), "empty and unfocused");
+                Assert.Contains("border", scope.Recorder.Calls);
                 box.Focus();
                 Assert.True(box.Focused);
                 Assert.True(Refresh(box, () => !tipShown()), "focused");
                 other.Focus();
                 box.Text = "abc";
                 Assert.True(Refresh(box, () => !tipShown()), "with text");
+
+                Assert.Equal(Color.White, box.BackColor);
+                box.ReadOnly = true;
+                Assert.Equal(Color.FromArgb(0xf0, 0xf0, 0xf0), box.BackColor);
+                box.Enabled = false;
+                Assert.Equal(SystemColors.ControlLight, box.BackColor);
             }
         }
 
@@ -269,31 +269,18 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 17: TabControlEx paints its tabs through the renderer.
+        // Job 17: the renderer paints the tabs; a click on a tab's close box removes that tab; elsewhere, or without DrawCloseButton, nothing goes.
         [Fact]
-        public void TabControlEx_PaintsTabsThroughRenderer()
+        public void TabControlEx_PaintedByRenderer_CloseBoxClickRemovesThatTab()
         {
             using (RendererScope scope = new RendererScope())
             using (TabControlEx tabs = new TabControlEx { Bounds = new Rectangle(0, 0, 300, 150) })
             using (Form form = ShowForm(tabs))
             {
                 tabs.TabPages.Add("First");
-                Refresh(tabs, () => scope.Recorder.Owner != null);
-                Assert.Same(tabs, scope.Recorder.Owner);
-            }
-        }
-
-        // Rule: a click on a tab's close box removes that tab; elsewhere, or without DrawCloseButton, nothing goes.
-        [Fact]
-        public void TabControlEx_CloseBoxClickRemovesThatTab()
-        {
-            using (TabControlEx tabs = new TabControlEx { Bounds = new Rectangle(0, 0, 300, 150) })
-            using (Form form = ShowForm(tabs))
-            {
-                tabs.TabPages.Add("First");
                 tabs.TabPages.Add("Second");
                 tabs.TabPages.Add("Third");
-                Application.DoEvents();
+                Assert.True(Refresh(tabs, () => scope.Recorder.Owner == tabs));
                 Mouse(tabs, "OnMouseClick", Centre(tabs.GetCloseButtonRect(tabs.GetTabRect(1))));
                 Assert.Equal(3, tabs.TabCount);
 
@@ -335,48 +322,39 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 19: SplitContainerEx paints a collapse button centred on the splitter, with a hover state.
+        // Job 19: a collapse button is painted centred on the splitter, with a hover state; a click on it collapses
+        // the first panel (splitter kept, arrow reversed), a second click restores it.
         [Fact]
-        public void SplitContainerEx_PaintsCentredButton()
-        {
-            using (RendererScope scope = new RendererScope())
-            using (SplitContainerEx split = new SplitContainerEx { Bounds = new Rectangle(0, 0, 300, 150) })
-            using (Form form = ShowForm(split))
-            {
-                Recorder r = scope.Recorder;
-                Rectangle splitter = split.SplitterRectangle;
-                Paint(split).Dispose();
-                Assert.Same(split, r.Owner);
-                Assert.True(r.Rect.Contains(Centre(splitter)) && splitter.Contains(r.Rect));
-                Assert.Equal(ArrowDirection.Left, r.Arrow);
-                Assert.Equal(ControlState.Normal, r.State);
-
-                Mouse(split, "OnMouseMove", Centre(splitter));
-                Paint(split).Dispose();
-                Assert.Equal(ControlState.Hover, r.State);
-            }
-        }
-
-        // Rule: a click on the button collapses the first panel (splitter kept), a second click restores it.
-        [Fact]
-        public void SplitContainerEx_CollapseAndRestore()
+        public void SplitContainerEx_ButtonCollapsesAndRestores()
         {
             using (RendererScope scope = new RendererScope())
             using (SplitContainerEx split = new SplitContainerEx { Bounds = new Rectangle(0, 0, 300, 150), Orientation = Orientation.Horizontal })
             using (Form form = ShowForm(split))
             {
+                Recorder r = scope.Recorder;
                 split.SplitterDistance = 60;
                 int minSize = split.Panel1MinSize;
-                Mouse(split, "OnMouseDown", Centre(split.SplitterRectangle));
-                Mouse(split, "OnMouseUp", Centre(split.SplitterRectangle));
+                Point centre = Centre(split.SplitterRectangle);
+                Paint(split).Dispose();
+                Assert.Same(split, r.Owner);
+                Assert.True(r.Rect.Contains(centre) && split.SplitterRectangle.Contains(r.Rect));
+                Assert.Equal(ArrowDirection.Up, r.Arrow);
+                Assert.Equal(ControlState.Normal, r.State);
+                Mouse(split, "OnMouseMove", centre);
+                Paint(split).Dispose();
+                Assert.Equal(ControlState.Hover, r.State);
+
+                Mouse(split, "OnMouseDown", centre);
+                Mouse(split, "OnMouseUp", centre);
                 Assert.Equal(0, split.SplitterDistance);
                 Assert.Equal(0, split.Panel1.Height);
                 Assert.False(split.Panel1Collapsed);
                 Paint(split).Dispose();
-                Assert.Equal(ArrowDirection.Down, scope.Recorder.Arrow);
+                Assert.Equal(ArrowDirection.Down, r.Arrow);
 
-                Mouse(split, "OnMouseDown", Centre(split.SplitterRectangle));
-                Mouse(split, "OnMouseUp", Centre(split.SplitterRectangle));
+                centre = Centre(split.SplitterRectangle);
+                Mouse(split, "OnMouseDown", centre);
+                Mouse(split, "OnMouseUp", centre);
                 Assert.Equal(60, split.SplitterDistance);
                 Assert.Equal(minSize, split.Panel1MinSize);
             }
@@ -411,7 +389,29 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 22: the renderer draws the TrackBarEx track, ticks and thumb for every TrackBarStyle.
+        // Job 22: a form with a TrackBarEx shows and paints without an exception (the native track bar gives no channel rectangle here).
+        [Fact]
+        public void TrackBarEx_ShowsAndPaintsOnForm()
+        {
+            Exception error = null;
+            ThreadExceptionEventHandler handler = (s, e) => error = e.Exception;
+            Application.ThreadException += handler;
+            try
+            {
+                using (TrackBarEx bar = new TrackBarEx { Bounds = new Rectangle(10, 10, 200, 45), TickStyle = TickStyle.Both })
+                using (Form form = ShowForm(bar))
+                {
+                    Refresh(bar, () => error != null);
+                    Assert.Null(error);
+                }
+            }
+            finally
+            {
+                Application.ThreadException -= handler;
+            }
+        }
+
+        // Job 4 for TrackBarEx: the renderer draws the track, ticks and thumb for every TrackBarStyle.
         [Fact]
         public void TrackBarEx_RendererDrawsTrackTicksAndThumb()
         {
@@ -432,38 +432,24 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 23: the renderer draws the scroll bar arrow, thumb, track and sizer; pressed and disabled look different.
+        // Job 4 for the scroll bar skin: the renderer draws the arrow, thumb, track and sizer; pressed and disabled look different.
         [Fact]
         public void ScrollBar_RendererDrawsEachPart()
         {
             RendererBase r = new ColorRenderer();
             Rectangle rect = new Rectangle(0, 0, 17, 17);
-            Func<ControlState, bool, Bitmap> arrow = (state, enabled) =>
-                Draw(17, 17, g => r.DarwScrollBarArrow(new ScrollBarRenderArrowEventArgs(g, rect, state, ArrowDirection.Up, Orientation.Vertical, enabled)));
-            Func<ControlState, bool, Bitmap> thumb = (state, enabled) =>
-                Draw(17, 17, g => r.DarwScrollBarThumb(new ScrollBarRenderThumbEventArgs(g, rect, state, Orientation.Horizontal, enabled)));
-            using (Bitmap normal = arrow(ControlState.Normal, true))
-            using (Bitmap pressed = arrow(ControlState.Pressed, true))
-            using (Bitmap disabled = arrow(ControlState.Normal, false))
-            {
-                Assert.NotEqual(0, normal.GetPixel(8, 3).A);
-                Assert.NotEqual(normal.GetPixel(8, 3), pressed.GetPixel(8, 3));
-                Assert.NotEqual(normal.GetPixel(8, 3), disabled.GetPixel(8, 3));
-            }
-            using (Bitmap normal = thumb(ControlState.Normal, true))
-            using (Bitmap pressed = thumb(ControlState.Pressed, true))
-            using (Bitmap disabled = thumb(ControlState.Normal, false))
-            {
-                Assert.NotEqual(0, normal.GetPixel(8, 8).A);
-                Assert.NotEqual(normal.GetPixel(8, 8), pressed.GetPixel(8, 8));
-                Assert.Equal(0, disabled.GetPixel(8, 8).A);
-            }
-            using (Bitmap track = Draw(17, 17, g => r.DarwScrollBarTrack(new ScrollBarRenderTrackEventArgs(g, rect, Orientation.Vertical, true))))
-            using (Bitmap sizer = Draw(17, 17, g => r.DarwScrollBarSizer(new ScrollBarRenderSizerEventArgs(g, rect, true))))
-            {
-                Assert.NotEqual(0, track.GetPixel(8, 8).A);
-                Assert.NotEqual(0, sizer.GetPixel(8, 8).A);
-            }
+            Func<ControlState, bool, Color> arrow = (state, enabled) =>
+                Pixel(8, 3, g => r.DarwScrollBarArrow(new ScrollBarRenderArrowEventArgs(g, rect, state, ArrowDirection.Up, Orientation.Vertical, enabled)));
+            Func<ControlState, bool, Color> thumb = (state, enabled) =>
+                Pixel(8, 8, g => r.DarwScrollBarThumb(new ScrollBarRenderThumbEventArgs(g, rect, state, Orientation.Horizontal, enabled)));
+            Assert.NotEqual(0, arrow(ControlState.Normal, true).A);
+            Assert.NotEqual(arrow(ControlState.Normal, true), arrow(ControlState.Pressed, true));
+            Assert.NotEqual(arrow(ControlState.Normal, true), arrow(ControlState.Normal, false));
+            Assert.NotEqual(0, thumb(ControlState.Normal, true).A);
+            Assert.NotEqual(thumb(ControlState.Normal, true), thumb(ControlState.Pressed, true));
+            Assert.Equal(0, thumb(ControlState.Normal, false).A);
+            Assert.NotEqual(0, Pixel(8, 8, g => r.DarwScrollBarTrack(new ScrollBarRenderTrackEventArgs(g, rect, Orientation.Vertical, true))).A);
+            Assert.NotEqual(0, Pixel(8, 8, g => r.DarwScrollBarSizer(new ScrollBarRenderSizerEventArgs(g, rect, true))).A);
         }
     }
 }

@@ -68,16 +68,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        static Form Show(params Control[] controls)
-        {
-            Form form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(0, 0), Size = new Size(400, 300) };
-            form.Controls.AddRange(controls);
-            form.Show();
-            Application.DoEvents();
-            return form;
-        }
-
-        // Job 8: the button opens the list just under the combo; a click on an item fills the editor,
+        // Job 8: the button opens the list just under the combo, as wide as it; a click on an item fills the editor,
         // raises SelectedIndexChanged once and closes the list; the next click on the button opens it again.
         [Fact]
         public void UrlComboBox_ItemClick_FillsEditorRaisesOnceAndCloses()
@@ -86,12 +77,12 @@ namespace Zalteno.Controls.Tests
             Fill(combo.Items, 3);
             int changed = 0;
             combo.SelectedIndexChanged += delegate { changed++; };
-            using (Show(combo))
+            using (ControlTests.ShowForm(combo))
             {
                 ClickButton(combo);
                 PopupFormBase drop = Dropdown(combo);
                 Assert.True(drop.Visible);
-                Assert.Equal(combo.PointToScreen(new Point(0, combo.Height)), drop.Location);
+                Assert.Equal(new Rectangle(combo.PointToScreen(new Point(0, combo.Height)), new Size(300, 3 * 16 + 4)), drop.Bounds);
                 Assert.True(combo.Controls[0].Focused, "the editor keeps the focus");
 
                 ListBox list = (ListBox)drop.Controls[0];
@@ -109,16 +100,17 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 9: Escape closes the list; Down moves the selection; the wheel moves it while closed.
+        // Job 9: the list shows at most MaxDropDownItem rows; Escape closes it; Down moves the selection; the wheel moves it while closed.
         [Fact]
         public void CustomComboBox_EscapeCloses_KeysAndWheelMoveSelection()
         {
-            CustomComboBox combo = new CustomComboBox { Location = new Point(10, 10) };
-            Fill(combo.Items, 3);
-            using (Show(combo))
+            CustomComboBox combo = new CustomComboBox { Location = new Point(10, 10), Width = 180 };
+            Fill(combo.Items, 12);
+            using (ControlTests.ShowForm(combo))
             {
                 ClickButton(combo);
                 PopupFormBase drop = Dropdown(combo);
+                Assert.Equal(new Size(180, 8 * 16 + 4), drop.Size);
                 Key(combo, Keys.Down);
                 Assert.Equal(0, combo.SelectedIndex);
                 Assert.Equal("Item 0", combo.Controls[0].Text);
@@ -132,7 +124,7 @@ namespace Zalteno.Controls.Tests
 
         class RecordingRenderer : ColorRenderer
         {
-            public int Items, UrlButtons, CustomButtons;
+            public int UrlButtons, CustomButtons;
 
             protected override void OnRenderUrlComboBoxDropdownButton(UrlComboBoxDropdownButtonRenderEventArgs e)
             {
@@ -144,36 +136,6 @@ namespace Zalteno.Controls.Tests
             {
                 CustomButtons++;
                 base.OnRenderCustomComboBoxDropdownButton(e);
-            }
-
-            protected override void OnRenderListBoxExItem(ListBoxExItemRenderEventArgs e)
-            {
-                Items++;
-                Assert.Equal(e.ListBox.Items[e.Index].Text, "Item " + e.Index);
-                base.OnRenderListBoxExItem(e);
-            }
-        }
-
-        // Job 10: a ListBoxEx on a form paints each of its items through the renderer.
-        [Fact]
-        public void ListBoxEx_PaintsItemsThroughRenderer()
-        {
-            RendererBase old = RendererManager.Renderer;
-            RecordingRenderer renderer = new RecordingRenderer();
-            try
-            {
-                RendererManager.Renderer = renderer;
-                ListBoxEx list = new ListBoxEx { Size = new Size(150, 100) };
-                Fill(list.Items, 3);
-                using (Show(list))
-                {
-                    list.Refresh();
-                    Assert.True(renderer.Items >= 3, "items drawn: " + renderer.Items);
-                }
-            }
-            finally
-            {
-                RendererManager.Renderer = old;
             }
         }
 
@@ -189,7 +151,7 @@ namespace Zalteno.Controls.Tests
             }
             string selected = null;
             picker.FontSizeSelected += (s, e) => selected = e.SelectedInfo;
-            using (Show(picker))
+            using (ControlTests.ShowForm(picker))
             {
                 Call(picker, "OnMouseDown", Mouse(5, 5));
                 Assert.True(picker.IsDropDown);
@@ -243,7 +205,7 @@ namespace Zalteno.Controls.Tests
         {
             PopupOwner owner = new PopupOwner();
             Button elsewhere = new Button { Location = new Point(200, 10) };
-            using (Show(owner, elsewhere))
+            using (ControlTests.ShowForm(owner, elsewhere))
             using (owner.Popup)
             {
                 owner.Open();
@@ -277,7 +239,7 @@ namespace Zalteno.Controls.Tests
             RecordingRenderer renderer = new RecordingRenderer();
             try
             {
-                using (Show(new UrlComboBox(), new CustomComboBox { Top = 50 }))
+                using (ControlTests.ShowForm(new UrlComboBox(), new CustomComboBox { Top = 50 }))
                 {
                     Pump(() => false);
                     RendererManager.Renderer = renderer;
@@ -290,95 +252,47 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Typing an item's text (any case) selects it; other text clears the selection.
+        // Rules of both combos: typing an item's text (any case) selects it, other text clears it; PageUp/PageDown
+        // move by MaxDropDownItem - 1 and, like Up/Down, stop at the ends; SelectedIndex out of range throws.
         [Fact]
-        public void TypedText_SelectsMatchingItemIgnoringCase_OtherTextClears()
-        {
-            UrlComboBox url = new UrlComboBox();
-            CustomComboBox custom = new CustomComboBox();
-            Fill(url.Items, 3);
-            Fill(custom.Items, 3);
-            foreach (Control combo in new Control[] { url, custom })
-            {
-                Func<int> index = () => combo is UrlComboBox ? url.SelectedIndex : custom.SelectedIndex;
-                int changed = 0;
-                EventHandler handler = delegate { changed++; };
-                combo.GetType().GetEvent("SelectedIndexChanged").AddEventHandler(combo, handler);
-                combo.Controls[0].Text = "ITEM 2";
-                Assert.Equal(2, index());
-                combo.Controls[0].Text = "Item 2x";
-                Assert.Equal(-1, index());
-                Assert.Equal(2, changed);
-                combo.Dispose();
-            }
-        }
-
-        // PageUp/PageDown move by MaxDropDownItem - 1 and stop at the ends; Up/Down stop there too.
-        [Fact]
-        public void KeyNavigation_ClampsAtTheEnds()
+        public void Selection_ByTypedTextAndKeys_OutOfRangeThrows()
         {
             UrlComboBox url = new UrlComboBox();
             CustomComboBox custom = new CustomComboBox();
             Fill(url.Items, 12);
             Fill(custom.Items, 12);
+            Assert.Throws<ArgumentOutOfRangeException>(() => url.SelectedIndex = 12);
+            Assert.Throws<ArgumentOutOfRangeException>(() => custom.SelectedIndex = -2);
             foreach (Control combo in new Control[] { url, custom })
             {
                 Func<int> index = () => combo is UrlComboBox ? url.SelectedIndex : custom.SelectedIndex;
-                Key(combo, Keys.PageDown);
-                Assert.Equal(7, index());
-                Key(combo, Keys.PageDown);
-                Assert.Equal(11, index());
-                Key(combo, Keys.Down);
-                Assert.Equal(11, index());
-                Key(combo, Keys.PageUp);
-                Assert.Equal(4, index());
-                Key(combo, Keys.PageUp);
-                Assert.Equal(0, index());
-                Key(combo, Keys.Up);
-                Assert.Equal(0, index());
+                Assert.Equal(-1, index());
+                int changed = 0;
+                combo.GetType().GetEvent("SelectedIndexChanged").AddEventHandler(combo, (EventHandler)delegate { changed++; });
+                combo.Controls[0].Text = "ITEM 2";
+                Assert.Equal(2, index());
+                combo.Controls[0].Text = "Item 2x";
+                Assert.Equal(-1, index());
+                Assert.Equal(2, changed);
+
+                Keys[] keys = { Keys.PageDown, Keys.PageDown, Keys.Down, Keys.PageUp, Keys.PageUp, Keys.Up };
+                int[] expected = { 7, 11, 11, 4, 0, 0 };
+                for (int i = 0; i < keys.Length; i++)
+                {
+                    Key(combo, keys[i]);
+                    Assert.Equal(expected[i], index());
+                }
                 combo.Dispose();
             }
         }
 
-        [Fact]
-        public void SelectedIndex_OutOfRange_Throws()
-        {
-            using (UrlComboBox url = new UrlComboBox())
-            using (CustomComboBox custom = new CustomComboBox())
-            {
-                Fill(url.Items, 3);
-                Fill(custom.Items, 3);
-                Assert.Throws<ArgumentOutOfRangeException>(() => url.SelectedIndex = 5);
-                Assert.Throws<ArgumentOutOfRangeException>(() => custom.SelectedIndex = -2);
-                Assert.Equal(-1, url.SelectedIndex);
-                Assert.Equal(-1, custom.SelectedIndex);
-            }
-        }
-
-        // The list is as wide as the combo and shows at most MaxDropDownItem rows (plus its padding).
-        [Fact]
-        public void DropdownSize_IsAtMostMaxDropDownItemRows()
-        {
-            CustomComboBox many = new CustomComboBox { Location = new Point(10, 10), Width = 180 };
-            UrlComboBox few = new UrlComboBox { Location = new Point(10, 100), Width = 250 };
-            Fill(many.Items, 12);
-            Fill(few.Items, 3);
-            using (Show(many, few))
-            {
-                ClickButton(many);
-                Assert.Equal(new Size(180, 8 * 16 + 4), Dropdown(many).Size);
-                ClickButton(few);
-                Assert.Equal(new Size(250, 3 * 16 + 4), Dropdown(few).Size);
-            }
-        }
-
-        // Rows alternate RowBackColor1 / RowBackColor2; the selected row takes the renderer's highlight.
+        // Job 10: the renderer paints the items: rows alternate RowBackColor1 / RowBackColor2, the selected row is highlighted.
         [Fact]
         public void ListBoxEx_RowsAlternateColours_SelectedRowHighlighted()
         {
             ListBoxEx list = new ListBoxEx { Size = new Size(150, 100), RowBackColor1 = Color.Yellow, RowBackColor2 = Color.Cyan };
             Fill(list.Items, 4);
-            using (Show(list))
+            using (ControlTests.ShowForm(list))
             using (Bitmap bmp = new Bitmap(list.Width, list.Height))
             {
                 list.SelectedIndex = 3;

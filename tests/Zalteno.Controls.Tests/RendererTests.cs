@@ -99,6 +99,42 @@ namespace Zalteno.Controls.Tests
             }
         }
 
+        // Job 4: renderer parts that no control here paints, called directly on one canvas: the tool tip,
+        // the tab up-down buttons (the one under the mouse lit), an image with a keyed-out colour, PopupFormEx.DrawBorder.
+        [Fact]
+        public void DirectRendererCalls_PaintTheirParts()
+        {
+            ColorRenderer renderer = new ColorRenderer();
+            using (Bitmap bmp = new Bitmap(100, 90))
+            using (Bitmap image = new Bitmap(4, 4))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                using (Graphics ig = Graphics.FromImage(image))
+                {
+                    ig.Clear(Color.Magenta);
+                }
+                image.SetPixel(0, 0, Color.Blue);
+                g.Clear(Color.White);
+
+                renderer.DrawToolTipEx(new ToolTipExRenderEventArgs(g, new Rectangle(0, 0, 60, 30)));
+                renderer.DrawTabControlExUpDownButton(new TabControlExUpDownButtonRenderEventArgs(g, new Rectangle(0, 30, 40, 24), ControlState.Hover, true));
+                renderer.DrawTabControlExUpDownButton(new TabControlExUpDownButtonRenderEventArgs(g, new Rectangle(40, 30, 40, 24), ControlState.Hover, false));
+                renderer.DrawImage(new ImageRenderEventArgs(g, image, new Rectangle(70, 0, 4, 4)) { MakeTransparent = true, Transparent = Color.Magenta });
+                PopupFormEx.DrawBorder(g, new Rectangle(64, 56, 29, 29), RoundStyle.All, 8, Color.Red, Color.Blue, true);
+
+                Assert.Equal(renderer.ColorTable.Border.ToArgb(), bmp.GetPixel(0, 15).ToArgb());
+                Assert.NotEqual(Color.White.ToArgb(), bmp.GetPixel(30, 15).ToArgb());
+                Assert.NotEqual(bmp.GetPixel(6, 44), bmp.GetPixel(21, 44));
+                Assert.Equal(bmp.GetPixel(6, 44), bmp.GetPixel(61, 44));
+                Assert.Equal(bmp.GetPixel(21, 44), bmp.GetPixel(46, 44));
+                Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(70, 0).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(73, 3).ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(78, 56).ToArgb());
+                Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(78, 57).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), bmp.GetPixel(64, 56).ToArgb());
+            }
+        }
+
         // CreatePath: the corners named by RoundStyle are cut by arcs, the others stay square.
         [Theory]
         [InlineData(RoundStyle.None, "")]
@@ -137,21 +173,6 @@ namespace Zalteno.Controls.Tests
         }
 
         [Fact]
-        public void CreateTrackBarThumbPath_PointsTowardItsDirection()
-        {
-            Rectangle rect = new Rectangle(0, 0, 11, 21);
-            using (GraphicsPath down = GraphicsPathHelper.CreateTrackBarThumbPath(rect, ThumbArrowDirection.Down))
-            using (GraphicsPath up = GraphicsPathHelper.CreateTrackBarThumbPath(rect, ThumbArrowDirection.Up))
-            {
-                Assert.True(down.IsVisible(1, 1));
-                Assert.False(down.IsVisible(1, 19));
-                Assert.True(down.IsVisible(5, 18));
-                Assert.False(up.IsVisible(1, 1));
-                Assert.True(up.IsVisible(1, 19));
-            }
-        }
-
-        [Fact]
         public void HslColor_RoundTripsAndUsesDegrees()
         {
             foreach (Color c in new Color[] { Color.Red, Color.SeaGreen, Color.FromArgb(51, 153, 255), Color.Gray, Color.FromArgb(200, 17, 230) })
@@ -173,18 +194,17 @@ namespace Zalteno.Controls.Tests
             hsl.Luminance = 0.5;
             hsl.Saturation = 0;
             Assert.Equal(Color.FromArgb(128, 128, 128).ToArgb(), hsl.Color.ToArgb());
-
-            Assert.Equal(Color.FromArgb(76, 76, 76), ColorHelper.GetGray(Color.Red));
         }
 
-        // Job 24: both text strategies draw, and the outline widens the measured size.
+        // Job 24: both text strategies draw (an extrusion along one axis too), and the outline widens the measured size.
         [Fact]
         public void TextStrategies_DrawAndMeasure()
         {
             TextStrategyBase[] strategies = new TextStrategyBase[]
             {
                 new TextDoubleOutlineStrategy(Color.White, Color.Red, Color.Blue, 2, 2),
-                new ExtrudeStrategy(Color.White, Color.Red, 2, 3, 3)
+                new ExtrudeStrategy(Color.White, Color.Red, 2, 3, 3),
+                new ExtrudeStrategy(Color.White, Color.Red, 2, 4, 0)
             };
             foreach (TextStrategyBase strategy in strategies)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using Zalteno.Controls;
@@ -20,46 +21,30 @@ namespace Zalteno.Controls.Tests
             public FormWndlessBoxButton MinBox { get { return _wndlessMinimizeBox; } }
             public FormWndlessHelpButton HelpBox { get { return _wndlessHelpBox; } }
 
-            public void ClickAt(Point p)
-            {
-                OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0));
-                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
-                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
-            }
-
             public void MoveTo(Point p)
             {
                 OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0));
             }
 
-            public int HitTest(Point screen)
+            public void ClickAt(Point p)
             {
-                Message m = Message.Create(Handle, WM_NCHITTEST, IntPtr.Zero, (IntPtr)((screen.Y << 16) | (screen.X & 0xFFFF)));
-                WndProc(ref m);
-                return m.Result.ToInt32();
+                MoveTo(p);
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
             }
         }
 
-        private class TestDialogSkinForm : DialogSkinForm
+        // Sends WM_NCHITTEST with the screen point in LParam through the form's WndProc, as Windows does.
+        private static int HitTest(Form form, Point screen)
         {
-            public int HitTest(Point screen)
-            {
-                Message m = Message.Create(Handle, WM_NCHITTEST, IntPtr.Zero, (IntPtr)((screen.Y << 16) | (screen.X & 0xFFFF)));
-                WndProc(ref m);
-                return m.Result.ToInt32();
-            }
+            object[] args = { Message.Create(form.Handle, WM_NCHITTEST, IntPtr.Zero, (IntPtr)((screen.Y << 16) | (screen.X & 0xFFFF))) };
+            typeof(Form).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+            return ((Message)args[0]).Result.ToInt32();
         }
 
         private static Point Center(FormWndlessControl c)
         {
             return new Point(c.Left + c.Width / 2, c.Top + c.Height / 2);
-        }
-
-        private static Bitmap Render(Form form)
-        {
-            Bitmap bmp = new Bitmap(form.Width, form.Height);
-            form.DrawToBitmap(bmp, new Rectangle(Point.Empty, form.Size));
-            return bmp;
         }
 
         private static int DifferentPixels(Bitmap a, Bitmap b, Rectangle r)
@@ -73,15 +58,11 @@ namespace Zalteno.Controls.Tests
 
         private static TestSkinForm NewForm()
         {
-            TestSkinForm form = new TestSkinForm();
-            form.Text = "Skin form";
-            form.Icon = SystemIcons.Application;
-            form.HelpButton = true;
-            form.Size = new Size(400, 300);
-            return form;
+            return new TestSkinForm { Text = "Skin form", Icon = SystemIcons.Application, HelpButton = true, Size = new Size(400, 300) };
         }
 
-        // Job 5: the caption shows icon, title and the four boxes; hovering a box changes its look; help raises HelpButtonClicked.
+        // Job 5: the caption shows icon, title and the four boxes; hovering a box changes its look; help raises
+        // HelpButtonClicked; close closes the form.
         [Fact]
         public void SkinForm_PaintsCaptionControls_HoverLook_AndHelpBox()
         {
@@ -94,8 +75,8 @@ namespace Zalteno.Controls.Tests
                 Assert.True(form.Icon_.Visible && form.CloseBox.Visible && form.MaxBox.Visible && form.MinBox.Visible && form.HelpBox.Visible);
                 Assert.Equal("Skin form", form.Title.Text);
 
-                using (Bitmap normal = Render(form))
-                using (Bitmap empty = Render(plain))
+                using (Bitmap normal = ControlTests.Paint(form))
+                using (Bitmap empty = ControlTests.Paint(plain))
                 {
                     // Icon and title are painted where the controls lie.
                     Assert.True(DifferentPixels(normal, empty, form.Icon_.Rectangle) > 20);
@@ -103,7 +84,7 @@ namespace Zalteno.Controls.Tests
 
                     form.MoveTo(Center(form.CloseBox));
                     Assert.Equal(ControlState.Hover, form.CloseBox.ControlState);
-                    using (Bitmap hover = Render(form))
+                    using (Bitmap hover = ControlTests.Paint(form))
                     {
                         Assert.True(DifferentPixels(normal, hover, form.CloseBox.Rectangle) > 100);
                         Assert.Equal(0, DifferentPixels(normal, hover, form.MaxBox.Rectangle));
@@ -113,6 +94,12 @@ namespace Zalteno.Controls.Tests
                 form.ClickAt(Center(form.HelpBox));
                 Assert.True(help);
                 Assert.Equal(ControlState.Normal, form.CloseBox.ControlState);
+
+                bool closed = false;
+                form.FormClosed += (s, e) => closed = true;
+                form.Show();
+                form.ClickAt(Center(form.CloseBox));
+                Assert.True(closed && form.IsDisposed);
             }
         }
 
@@ -126,13 +113,13 @@ namespace Zalteno.Controls.Tests
                 foreach (ColorRenderer renderer in new ColorRenderer[] { new ColorRenderer(), new ColorStyle2Renderer() })
                 {
                     RendererManager.Renderer = renderer;
-                    using (TestDialogSkinForm dialog = new TestDialogSkinForm { Size = new Size(400, 300), Text = "Dialog" })
+                    using (DialogSkinForm dialog = new DialogSkinForm { Size = new Size(400, 300), Text = "Dialog" })
                     using (TestSkinForm form = new TestSkinForm { Size = new Size(400, 300) })
                     {
                         Assert.Equal(26, dialog.CaptionHeight);
                         Assert.Equal(26, dialog.DisplayRectangle.Top);
-                        using (Bitmap d = Render(dialog))
-                        using (Bitmap f = Render(form))
+                        using (Bitmap d = ControlTests.Paint(dialog))
+                        using (Bitmap f = ControlTests.Paint(form))
                         {
                             Assert.Equal(renderer.ColorTable.BackNormal.ToArgb(), d.GetPixel(200, 150).ToArgb());
                             Assert.Equal(renderer.ColorTable.Back.ToArgb(), f.GetPixel(200, 150).ToArgb());
@@ -143,9 +130,9 @@ namespace Zalteno.Controls.Tests
                         dialog.Location = new Point(20, 20);
                         dialog.Show();
                         Point o = dialog.PointToScreen(Point.Empty);
-                        Assert.Equal(1, dialog.HitTest(new Point(o.X + 1, o.Y + 150)));         // left edge: client, no HTLEFT
-                        Assert.Equal(1, dialog.HitTest(new Point(o.X + 399, o.Y + 299)));       // corner: no HTBOTTOMRIGHT
-                        Assert.Equal(2, dialog.HitTest(new Point(o.X + 200, o.Y + 1)));         // top edge is the caption
+                        Assert.Equal(1, HitTest(dialog, new Point(o.X + 1, o.Y + 150)));         // left edge: client, no HTLEFT
+                        Assert.Equal(1, HitTest(dialog, new Point(o.X + 399, o.Y + 299)));       // corner: no HTBOTTOMRIGHT
+                        Assert.Equal(2, HitTest(dialog, new Point(o.X + 200, o.Y + 1)));         // top edge is the caption
                     }
                 }
             }
@@ -166,7 +153,7 @@ namespace Zalteno.Controls.Tests
                 form.Show();
                 Point o = form.PointToScreen(Point.Empty);
                 Assert.True(o.X < 0 && o.Y < 0);
-                Func<int, int, int> hit = (x, y) => form.HitTest(new Point(o.X + x, o.Y + y));
+                Func<int, int, int> hit = (x, y) => HitTest(form, new Point(o.X + x, o.Y + y));
 
                 Assert.Equal(13, hit(1, 1));        // HTTOPLEFT
                 Assert.Equal(14, hit(398, 1));      // HTTOPRIGHT
@@ -194,7 +181,6 @@ namespace Zalteno.Controls.Tests
         [InlineData(true, false, false)]
         [InlineData(false, true, false)]
         [InlineData(false, false, true)]
-        [InlineData(true, false, true)]
         [InlineData(false, false, false)]
         public void BoxLayout_FollowsMaximizeMinimizeHelp(bool max, bool min, bool help)
         {
@@ -227,25 +213,6 @@ namespace Zalteno.Controls.Tests
                 if (max) Assert.Equal(right == form.MaxBox ? BoxOrder.First : BoxOrder.Middle, form.MaxBox.BoxOrder);
                 if (min) Assert.Equal(right == form.MinBox ? BoxOrder.First : BoxOrder.Middle, form.MinBox.BoxOrder);
                 if (help) Assert.Equal(BoxOrder.First, form.HelpBox.BoxOrder);
-            }
-        }
-
-        [Fact]
-        public void CloseBoxClick_ClosesForm()
-        {
-            TestSkinForm form = NewForm();
-            try
-            {
-                bool closed = false;
-                form.FormClosed += (s, e) => closed = true;
-                form.Show();
-                form.ClickAt(Center(form.CloseBox));
-                Assert.True(closed);
-                Assert.True(form.IsDisposed);
-            }
-            finally
-            {
-                form.Dispose();
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -36,12 +37,6 @@ namespace Zalteno.Controls
         /// <para>The control whose tip is shown.</para>
         /// </summary>
         private FormWndlessControl _toolTipControl;
-
-        /// <summary>
-        /// 鼠标按下时其下的控件。
-        /// <para>The control under the mouse when it was pressed.</para>
-        /// </summary>
-        private FormWndlessControl _pressedControl;
 
         #endregion Private Fields
 
@@ -81,12 +76,8 @@ namespace Zalteno.Controls
         /// </summary>
         public void MouseMove(MouseEventArgs e)
         {
-            foreach (FormWndlessControl control in _controls)
+            foreach (FormWndlessControl control in VisibleControls())
             {
-                if (!control.Visible)
-                {
-                    continue;
-                }
                 control.OnMouseMove(e);
                 FormWndlessButton button = control as FormWndlessButton;
                 if (button != null && button.NeedShowToolTip && button != _toolTipControl
@@ -106,49 +97,26 @@ namespace Zalteno.Controls
         }
 
         /// <summary>
-        /// 把鼠标按下传给可见的控件；双击时触发其下控件的 DoubleClick。
-        /// <para>Passes a mouse press to the visible controls; a double click raises DoubleClick of the control under it.</para>
+        /// 把鼠标按下传给可见的控件。
+        /// <para>Passes a mouse press to the visible controls.</para>
         /// </summary>
         public void MouseDown(MouseEventArgs e)
         {
-            _pressedControl = null;
-            foreach (FormWndlessControl control in ControlsSnapshot())
+            foreach (FormWndlessControl control in VisibleControls())
             {
-                if (!control.Visible)
-                {
-                    continue;
-                }
                 control.OnMouseDown(e);
-                if (control.Rectangle.Contains(e.Location))
-                {
-                    _pressedControl = control;
-                    if (e.Clicks == 2)
-                    {
-                        control.RaiseDoubleClick(_owner, e);
-                    }
-                }
             }
         }
 
         /// <summary>
-        /// 把鼠标弹起传给可见的控件；不是按钮的控件在其上按下并弹起时触发 Click（按钮自己触发）。
-        /// <para>Passes a mouse release to the visible controls; a control that is not a button raises Click when pressed and released on it (buttons raise their own).</para>
+        /// 把鼠标弹起传给可见的控件（按钮在其上按下并弹起时触发自己的 Click）。
+        /// <para>Passes a mouse release to the visible controls (a button pressed and released on raises its own Click).</para>
         /// </summary>
         public void MouseUp(MouseEventArgs e)
         {
-            FormWndlessControl pressed = _pressedControl;
-            _pressedControl = null;
-            foreach (FormWndlessControl control in ControlsSnapshot())
+            foreach (FormWndlessControl control in VisibleControls())
             {
-                if (!control.Visible)
-                {
-                    continue;
-                }
                 control.OnMouseUp(e);
-                if (control == pressed && !(control is FormWndlessButton) && control.Rectangle.Contains(e.Location))
-                {
-                    control.RaiseClick(_owner, e);
-                }
             }
         }
 
@@ -158,12 +126,9 @@ namespace Zalteno.Controls
         /// </summary>
         public void MouseLeave(EventArgs e)
         {
-            foreach (FormWndlessControl control in _controls)
+            foreach (FormWndlessControl control in VisibleControls())
             {
-                if (control.Visible)
-                {
-                    control.OnMouseLeave(e);
-                }
+                control.OnMouseLeave(e);
             }
             HideToolTip();
         }
@@ -176,12 +141,9 @@ namespace Zalteno.Controls
         /// <param name="clip">System.Drawing.Rectangle</param>
         public void OnPaint(Graphics g, Rectangle clip)
         {
-            foreach (FormWndlessControl control in _controls)
+            foreach (FormWndlessControl control in VisibleControls())
             {
-                if (control.Visible)
-                {
-                    control.OnPaint(g, clip);
-                }
+                control.OnPaint(g, clip);
             }
         }
 
@@ -219,7 +181,6 @@ namespace Zalteno.Controls
             _controls.Clear();
             _toolTip.Dispose();
             _toolTipControl = null;
-            _pressedControl = null;
             _owner = null;
         }
 
@@ -228,14 +189,20 @@ namespace Zalteno.Controls
         #region Private Methods
 
         /// <summary>
-        /// 控件集合的副本（Click 处理可能关闭窗体并释放控件）。
-        /// <para>A copy of the controls (a Click handler may close the form and dispose them).</para>
+        /// 可见的控件（副本：Click 处理可能关闭窗体并释放控件）。
+        /// <para>The visible controls (a copy: a Click handler may close the form and dispose them).</para>
         /// </summary>
-        private FormWndlessControl[] ControlsSnapshot()
+        private List<FormWndlessControl> VisibleControls()
         {
-            FormWndlessControl[] controls = new FormWndlessControl[_controls.Count];
-            _controls.CopyTo(controls, 0);
-            return controls;
+            List<FormWndlessControl> visible = new List<FormWndlessControl>();
+            foreach (FormWndlessControl control in _controls)
+            {
+                if (control.Visible)
+                {
+                    visible.Add(control);
+                }
+            }
+            return visible;
         }
 
         /// <summary>

@@ -34,7 +34,6 @@ namespace Zalteno.Controls
         public Font LinkFont
         {
             get { return _linkFont; }
-            set { _linkFont = (Font)value.Clone(); }
         }
 
         /// <summary>

@@ -11,18 +11,12 @@ namespace Zalteno.Controls
             Graphics graphics, Rectangle clipRect, ControlState dropdownButtonState)
             : base(graphics, clipRect)
         {
-            _comboBox = comboBox;
             _dropdownButtonState = dropdownButtonState;
         }
 
         #endregion
 
         #region 公共属性
-
-        public CustomComboBox ComboBox
-        {
-            get { return _comboBox; }
-        }
 
         public ControlState DropdownButtonState
         {
@@ -31,20 +25,6 @@ namespace Zalteno.Controls
 
         #endregion
 
-        #region 私有函数
-
-        protected override void Dispose(bool disposing)
-        {
-            base.Dispose(disposing);
-            if (disposing)
-            {
-                _comboBox = null;
-            }
-        }
-
-        #endregion
-
-        CustomComboBox _comboBox;
         ControlState _dropdownButtonState;
     }
 }

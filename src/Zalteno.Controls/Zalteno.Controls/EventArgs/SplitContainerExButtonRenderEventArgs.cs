@@ -15,7 +15,6 @@ namespace Zalteno.Controls
             : base(graphics, buttonRect)
         {
             _splitContainer = splitContainer;
-            _buttonRect = buttonRect;
             _buttonState = buttonState;
             _arrowDirection = arrowDirection;
         }
@@ -43,7 +42,7 @@ namespace Zalteno.Controls
         {
             get
             {
-                return _buttonRect;
+                return ClipRectangle;
             }
         }
 
@@ -73,7 +72,6 @@ namespace Zalteno.Controls
 
 
         SplitContainerEx _splitContainer;
-        Rectangle _buttonRect;
         ControlState _buttonState;
         ArrowDirection _arrowDirection;
     }
