@@ -70,6 +70,17 @@ namespace Zalteno.Controls.Tests
             }
         }
 
+        private class PaintCountingSkinForm : SkinForm
+        {
+            public int Paints;
+
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                Paints++;
+                base.OnPaint(e);
+            }
+        }
+
         // Job 3: setting the renderer raises RendererChanged and skinned forms take the new colours.
         [Fact]
         public void SettingRenderer_RaisesRendererChanged_AndReskinsForms()
@@ -80,16 +91,25 @@ namespace Zalteno.Controls.Tests
             try
             {
                 Assert.IsType<ColorRenderer>(old);
-                using (SkinForm form = new SkinForm())
+                using (PaintCountingSkinForm form = new PaintCountingSkinForm())
                 {
+                    form.Show();
+                    Application.DoEvents();
                     RendererManager.RendererChanged += handler;
                     ColorRenderer green = new ColorRenderer(Color.SeaGreen);
                     RendererManager.Renderer = green;
+                    form.Paints = 0;
+                    for (int i = 0; i < 50 && form.Paints == 0; i++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
+                    }
 
                     Assert.Equal(1, raised);
                     Assert.Same(green, RendererManager.Renderer);
                     Assert.Equal(green.ColorTable.Back, form.BackColor);
                     Assert.Equal(green.ColorTable.Fore, form.ForeColor);
+                    Assert.True(form.Paints > 0, "the form repaints in the new skin");
                 }
             }
             finally
