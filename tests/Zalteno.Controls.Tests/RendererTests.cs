@@ -58,6 +58,8 @@ namespace Zalteno.Controls.Tests
             Assert.InRange(new HSLColor(green.Base).Hue, Color.SeaGreen.GetHue() - 10, Color.SeaGreen.GetHue() + 10);
             Assert.NotEqual(blue.CaptionActive, style2.CaptionActive);
             Assert.NotEqual(style2.CaptionActive, style2.CaprtionActiveMiddle);
+            Style2ColorTable greenStyle2 = new ColorStyle2Renderer(Color.SeaGreen).Style2ColorTable;
+            Assert.NotEqual(style2.CaprtionActiveMiddle, greenStyle2.CaprtionActiveMiddle);
 
             foreach (DefaultColorTable table in new DefaultColorTable[] { blue, green, style2 })
             {
