@@ -52,7 +52,7 @@ namespace Zalteno.Controls
         /// </summary>
         internal void SetVisible(bool visible)
         {
-            NativeMethods.ShowWindow(Handle, visible ? SW_SHOWNA : SW_HIDE);
+            NativeMethods.ShowWindow(Handle, (int)(visible ? ShowWindowFlags.SW_SHOWNA : ShowWindowFlags.SW_HIDE));
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace Zalteno.Controls
         /// </summary>
         internal void SetBounds(Rectangle bounds)
         {
-            NativeMethods.SetWindowPos(Handle, IntPtr.Zero, bounds.X, bounds.Y, bounds.Width, bounds.Height, SWP_NOACTIVATE);
+            NativeMethods.SetWindowPos(Handle, IntPtr.Zero, bounds.X, bounds.Y, bounds.Width, bounds.Height, (uint)SetWindowPosFlags.SWP_NOACTIVATE);
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace Zalteno.Controls
                     NativeMethods.EndPaint(m.HWnd, ref paintStruct);
                     m.Result = IntPtr.Zero;
                     break;
-                case WM_NCHITTEST:
+                case NativeConstants.WM_NCHITTEST:
                     //鼠标消息交给下面的宿主窗口.
                     m.Result = (IntPtr)HTTRANSPARENT;
                     break;
@@ -112,11 +112,7 @@ namespace Zalteno.Controls
         private const int WS_CHILD = 0x40000000;
         private const int WS_CLIPSIBLINGS = 0x04000000;
         private const int WS_EX_TRANSPARENT = 0x00000020;
-        private const int SW_HIDE = 0;
-        private const int SW_SHOWNA = 8;
-        private const uint SWP_NOACTIVATE = 0x0010;
         private const int WM_PAINT = 0x000F;
-        private const int WM_NCHITTEST = 0x0084;
         private const int HTTRANSPARENT = -1;
 
         private IntPtr _hWnd;
