@@ -281,6 +281,18 @@ namespace Zalteno.Controls.Tests
                 tabs.TabPages.Add("Second");
                 tabs.TabPages.Add("Third");
                 Assert.True(Refresh(tabs, () => scope.Recorder.Owner == tabs));
+                using (ImageList images = new ImageList())
+                using (Bitmap image = Draw(16, 16, g => g.Clear(Color.Lime)))
+                {
+                    images.Images.Add(image);
+                    tabs.ImageList = images;
+                    tabs.TabPages[0].ImageIndex = 0;
+                    using (Bitmap bmp = Paint(tabs))
+                    {
+                        Rectangle first = tabs.GetTabRect(0);
+                        Assert.Equal(Color.Lime.ToArgb(), bmp.GetPixel(first.X + 10, first.Y + first.Height / 2).ToArgb());
+                    }
+                }
                 Mouse(tabs, "OnMouseClick", Centre(tabs.GetCloseButtonRect(tabs.GetTabRect(1))));
                 Assert.Equal(3, tabs.TabCount);
 
@@ -428,11 +440,15 @@ namespace Zalteno.Controls.Tests
                     Assert.True(t.GetPixel(100, 21).A != 0 && t.GetPixel(100, 45).A == 0, style + " track");
                     Assert.True(k.GetPixel(100, 6).A != 0 && k.GetPixel(100, 38).A != 0 && k.GetPixel(60, 6).A == 0, style + " ticks");
                     Assert.True(h.GetPixel(65, 22).A != 0 && h.GetPixel(120, 22).A == 0, style + " thumb");
+                    if (style == TrackBarStyle.Media)
+                    {
+                        Assert.True(t.GetPixel(40, 22) != t.GetPixel(68, 22), "media fill ends at the thumb's centre");
+                    }
                 }
             }
         }
 
-        // Job 4 for the scroll bar skin: the renderer draws the arrow, thumb, track and sizer; pressed and disabled look different.
+        // Job 4 for the scroll bar skin: the renderer draws the arrow, thumb, track and sizer; pressed, hover (the Highlight that InnerScrollBarManager passes) and disabled look different.
         [Fact]
         public void ScrollBar_RendererDrawsEachPart()
         {
@@ -444,9 +460,11 @@ namespace Zalteno.Controls.Tests
                 Pixel(8, 8, g => r.DarwScrollBarThumb(new ScrollBarRenderThumbEventArgs(g, rect, state, Orientation.Horizontal, enabled)));
             Assert.NotEqual(0, arrow(ControlState.Normal, true).A);
             Assert.NotEqual(arrow(ControlState.Normal, true), arrow(ControlState.Pressed, true));
+            Assert.NotEqual(arrow(ControlState.Normal, true), arrow(ControlState.Highlight, true));
             Assert.NotEqual(arrow(ControlState.Normal, true), arrow(ControlState.Normal, false));
             Assert.NotEqual(0, thumb(ControlState.Normal, true).A);
             Assert.NotEqual(thumb(ControlState.Normal, true), thumb(ControlState.Pressed, true));
+            Assert.NotEqual(thumb(ControlState.Normal, true), thumb(ControlState.Highlight, true));
             Assert.Equal(0, thumb(ControlState.Normal, false).A);
             Assert.NotEqual(0, Pixel(8, 8, g => r.DarwScrollBarTrack(new ScrollBarRenderTrackEventArgs(g, rect, Orientation.Vertical, true))).A);
             Assert.NotEqual(0, Pixel(8, 8, g => r.DarwScrollBarSizer(new ScrollBarRenderSizerEventArgs(g, rect, true))).A);

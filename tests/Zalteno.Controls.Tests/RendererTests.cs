@@ -254,6 +254,11 @@ namespace Zalteno.Controls.Tests
                 Assert.True(thinW > 20 && thinH > 10);
                 Assert.Equal(thinW + 6, thickW, 2);
                 Assert.Equal(thinH + 6, thickH, 2);
+
+                float rectW = 0, rectH = 0;
+                Assert.True(thin.MeasureString(g, FontFamily.GenericSansSerif, FontStyle.Regular, 14, "Text", new Rectangle(5, 5, 300, 80), format, ref rectW, ref rectH));
+                Assert.Equal(thinW, rectW, 0);
+                Assert.Equal(thinH, rectH, 0);
             }
         }
 
@@ -284,6 +289,14 @@ namespace Zalteno.Controls.Tests
                         Assert.Equal(link.LinkStringInfos[i - 1].Rect.Right, link.LinkStringInfos[i].Rect.X);
                     }
                 }
+            }
+
+            using (LinkString upper = new LinkString("Read the <A HREF=\"http://c.test/\">manual</A>"))
+            {
+                Assert.Equal(2, upper.LinkStringInfos.Count);
+                Assert.True(upper.LinkStringInfos[1].IsLink);
+                Assert.Equal("manual", upper.LinkStringInfos[1].Text);
+                Assert.Equal("http://c.test/", upper.LinkStringInfos[1].Url);
             }
         }
 

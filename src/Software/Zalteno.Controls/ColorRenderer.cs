@@ -2111,7 +2111,7 @@ namespace Zalteno.Controls
             {
                 trackRect.Inflate(3, 0);
                 fillRect = trackRect;
-                fillRect.Width = thumbRect.X + thumbRect.Width / 2;
+                fillRect.Width = thumbRect.X + thumbRect.Width / 2 - fillRect.X;
             }
             else
             {
@@ -3177,6 +3177,16 @@ namespace Zalteno.Controls
                         g.DrawPath(pen, path);
                     }
                 }
+            }
+            #endregion
+
+            #region 绘制图片...
+            if (image != null)
+            {
+                Rectangle imageRect = new Rectangle(tabRect.X + 3, tabRect.Y + (tabRect.Height - image.Height) / 2, image.Width, image.Height);
+                g.DrawImage(image, imageRect);
+                tabRect.Width -= imageRect.Right + 3 - tabRect.X;
+                tabRect.X = imageRect.Right + 3;
             }
             #endregion
 

@@ -69,8 +69,8 @@ namespace Zalteno.Controls.Drawing
             GraphicsPath path = new GraphicsPath();
             path.AddString(text, fontFamily, (Int32)fontStyle, ChangeFontSize(fontSize), rect, textFormat);
 
-            destWidth = rect.Width;
-            destHeight = rect.Height;
+            destWidth = rect.X;
+            destHeight = rect.Y;
 
             return MeasureString(graphics, path, ref destWidth, ref destHeight);
         }

@@ -8,7 +8,7 @@ namespace Zalteno.Controls
         Normal = 0,
         Hover,
         Pressed,
-        Highlight,
+        Highlight = Hover,
         /// <summary>
         /// ListItem 选中时的状态，绘制同 Pressed。
         /// </summary>

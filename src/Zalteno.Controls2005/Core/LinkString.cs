@@ -118,7 +118,7 @@ namespace Zalteno.Controls.Core
             foreach (Match m in mcLinkString)
             {
                 strLinkString = m.ToString();
-                if (strLinkString.StartsWith("<a href=\""))
+                if (strLinkString.StartsWith("<a href=\"", StringComparison.OrdinalIgnoreCase))
                 {
                     mcLink = RegexLink.Matches(strLinkString);
                     if (mcLink.Count == 2)
