@@ -46,40 +46,5 @@ namespace Zalteno.Controls
         }
 
         #endregion Public Properties
-
-        #region Public Methods
-
-        /// <summary>
-        /// 按控件的范围和字体排列链接字符后绘制。
-        /// <para>Lays out the link string in the control's rectangle and font, then paints.</para>
-        /// </summary>
-        /// <param name="g">System.Drawing.Graphics</param>
-        /// <param name="clipRectangle">System.Drawing.Rectangle</param>
-        public override void OnPaint(Graphics g, Rectangle clipRectangle)
-        {
-            _linkString.CalcLinkStringRect(this.Rectangle, this.Font);
-            base.OnPaint(g, clipRectangle);
-        }
-
-        #endregion Public Methods
-
-        #region Protected Methods
-
-        /// <summary>
-        /// 释放资源。
-        /// <para>Releases resources.</para>
-        /// </summary>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && _linkFont != null)
-            {
-                _linkFont.Dispose();
-                _linkFont = null;
-                _linkString.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
-        #endregion Protected Methods
     }
 }

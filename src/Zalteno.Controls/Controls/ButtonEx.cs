@@ -183,25 +183,21 @@ namespace Zalteno.Controls
             get
             {
                 Rectangle rect = ClientRectangle;
-                if (_splitButton)
+                Rectangle split = SplitButtonRect;
+                if (split.Height == rect.Height)
                 {
-                    Rectangle split = SplitButtonRect;
-                    switch (_splitStyle)
+                    rect.Width -= split.Width;
+                    if (split.X == rect.X)
                     {
-                        case DockStyle.Left:
-                            rect.X = split.Right;
-                            rect.Width -= split.Width;
-                            break;
-                        case DockStyle.Top:
-                            rect.Y = split.Bottom;
-                            rect.Height -= split.Height;
-                            break;
-                        case DockStyle.Bottom:
-                            rect.Height -= split.Height;
-                            break;
-                        default:
-                            rect.Width -= split.Width;
-                            break;
+                        rect.X = split.Right;
+                    }
+                }
+                else
+                {
+                    rect.Height -= split.Height;
+                    if (split.Y == rect.Y)
+                    {
+                        rect.Y = split.Bottom;
                     }
                 }
                 return rect;
