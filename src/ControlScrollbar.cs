@@ -55,7 +55,7 @@ namespace Zalteno.Controls
 		}
 		~InnerScrollBarManager()
 		{
-			this.Dispose(true);
+			this.Dispose(false);
 		}
 		protected RendererBase Renderer
 		{
@@ -305,7 +305,7 @@ namespace Zalteno.Controls
 				try
 				{
 					STYLESTRUCT styleStruct;
-					if ((m.WParam.ToInt32() & -16) != 0)
+					if (m.WParam.ToInt32() == -16) // GWL_STYLE
 					{
                         styleStruct = (STYLESTRUCT)m.GetLParam(typeof(STYLESTRUCT));
 						this.SetVisible(styleStruct.styleNew);

@@ -195,10 +195,13 @@ namespace Zalteno.Controls
                     return;
                 }
             }
+            bool changed = _selectedIndex != -1;
             _selectedIndex = -1;
             _listBox.SelectedIndex = -1;
             Invalidate(ImageRect);
-            OnSelectedIndexChanged(EventArgs.Empty);
+            if (changed) {
+                OnSelectedIndexChanged(EventArgs.Empty);
+            }
         }
 
         protected override void ShowDropdown() {
@@ -329,9 +332,12 @@ namespace Zalteno.Controls
 
         void ListBoxMouseUp(object sender, MouseEventArgs e) {
             ChangeState();
+            bool changed = _selectedIndex != _listBox.SelectedIndex;
             SetSelectedItem(_listBox.SelectedIndex);
             _dropdownForm.Hide();
-            OnSelectedIndexChanged(EventArgs.Empty);
+            if (changed) {
+                OnSelectedIndexChanged(EventArgs.Empty);
+            }
         }
 
         void ListBoxMouseMove(object sender, MouseEventArgs e) {
@@ -361,6 +367,7 @@ namespace Zalteno.Controls
             else {
                 Editor.Text = string.Empty;
             }
+            _noFireTextChangedEvent = false;
             Invalidate(ImageRect);
         }
 

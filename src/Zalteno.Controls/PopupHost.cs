@@ -21,7 +21,7 @@ namespace Zalteno.Controls
     public void Show(Point position, Rectangle bounds)
     {
       _excludeBounds = bounds;
-      Rectangle screen = Screen.GetWorkingArea(_ownerForm);
+      Rectangle screen = Screen.GetWorkingArea(position);
       if (position.X + this.Width > screen.Right)
       {
         position.X = screen.Right - this.Width;
@@ -126,12 +126,14 @@ namespace Zalteno.Controls
 
     private void RegistOwnerEvents()
     {
-      this._ownerForm.Deactivate += new System.EventHandler(this.OwnerDeactivate);
+      if (this._ownerForm != null)
+        this._ownerForm.Deactivate += new System.EventHandler(this.OwnerDeactivate);
     }
 
     private void UnregistOwnerEvents()
     {
-      this._ownerForm.Deactivate -= new System.EventHandler(this.OwnerDeactivate);
+      if (this._ownerForm != null)
+        this._ownerForm.Deactivate -= new System.EventHandler(this.OwnerDeactivate);
     }
 
     private void OwnerDeactivate(object sender, EventArgs e)

@@ -147,7 +147,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 13: the renderer paints the border; the back colour follows ReadOnly/Enabled; the tip shows only while the
+        // Job 13: the renderer paints the border (also multiline with no vertical scroll bar); the back colour follows ReadOnly/Enabled; the tip shows only while the
         // box is empty and unfocused (it is drawn on the window, so it is read from the screen).
         [Fact]
         public void WatermarkTextBox_BorderBackColoursAndTip()
@@ -178,6 +178,9 @@ namespace Zalteno.Controls.Tests
                 other.Focus();
                 box.Text = "abc";
                 Assert.True(Refresh(box, () => !tipShown()), "with text");
+                scope.Recorder.Calls.Clear();
+                box.Multiline = true;
+                Assert.True(Refresh(box, () => scope.Recorder.Calls.Contains("border")), "multiline without scroll bars");
 
                 Assert.Equal(Color.White, box.BackColor);
                 box.ReadOnly = true;

@@ -140,7 +140,7 @@ namespace Zalteno.Controls.Tests
         }
 
         // Job 11: a click opens the sizes; a click on one sets Text, raises FontSizeSelected and hides
-        // the list; a mouse button going down outside hides it.
+        // the list; a mouse button going down outside hides it; the popup also shows at a screen point with no owner form.
         [Fact]
         public void FontSizePicker_SelectsSize_AndHidesOnClickOutside()
         {
@@ -166,6 +166,12 @@ namespace Zalteno.Controls.Tests
                 Message down = Message.Create(IntPtr.Zero, WM_LBUTTONDOWN, IntPtr.Zero, IntPtr.Zero);
                 ((IMessageFilter)picker.ListBox.FindForm()).PreFilterMessage(ref down);
                 Assert.False(picker.IsDropDown);
+            }
+            using (FontSizePopup popup = new FontSizePopup())
+            {
+                popup.Show(new Point(20, 20), Rectangle.Empty);
+                Assert.True(popup.Visible);
+                popup.Hide();
             }
         }
 
@@ -252,7 +258,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Rules of both combos: typing an item's text (any case) selects it, other text clears it; PageUp/PageDown
+        // Rules of both combos: typing an item's text (any case, or exactly) selects it, other text clears it; PageUp/PageDown
         // move by MaxDropDownItem - 1 and, like Up/Down, stop at the ends; SelectedIndex out of range throws.
         [Fact]
         public void Selection_ByTypedTextAndKeys_OutOfRangeThrows()
@@ -273,7 +279,11 @@ namespace Zalteno.Controls.Tests
                 Assert.Equal(2, index());
                 combo.Controls[0].Text = "Item 2x";
                 Assert.Equal(-1, index());
-                Assert.Equal(2, changed);
+                combo.Controls[0].Text = "Item 3";
+                Assert.Equal(3, index());
+                combo.Controls[0].Text = "Item 3y";
+                Assert.Equal(-1, index());
+                Assert.Equal(4, changed);
 
                 Keys[] keys = { Keys.PageDown, Keys.PageDown, Keys.Down, Keys.PageUp, Keys.PageUp, Keys.Up };
                 int[] expected = { 7, 11, 11, 4, 0, 0 };

@@ -298,6 +298,12 @@ namespace Zalteno.Controls.Tests
                 Assert.Equal("manual", upper.LinkStringInfos[1].Text);
                 Assert.Equal("http://c.test/", upper.LinkStringInfos[1].Url);
             }
+
+            using (LinkString plain = new LinkString("No links here"))
+            {
+                Assert.False(Assert.Single(plain.LinkStringInfos).IsLink);
+                Assert.Equal("No links here", plain.ToString());
+            }
         }
 
         // Job 26: alignment to TextFormatFlags and StringFormat.

@@ -822,7 +822,9 @@ namespace Zalteno.Controls
             }
             set
             {
+                Font font = this._font;
                 this._font = (Font)value.Clone();
+                font?.Dispose();
             }
         }
 

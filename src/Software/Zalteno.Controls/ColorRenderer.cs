@@ -651,6 +651,7 @@ namespace Zalteno.Controls
                 {
                     DrawArrow(new ToolStripArrowRenderEventArgs(g, splitButton, splitButton.DropDownButtonBounds, arrowColor, ArrowDirection.Down));//绘制箭头...
                 }
+                sMode.Dispose();
             }
             else
             {
@@ -712,6 +713,7 @@ namespace Zalteno.Controls
                     g.DrawLine(pen, dropDownRect.X, dropDownRect.Y + 1, dropDownRect.X, dropDownRect.Bottom);
                 }
             }
+            sMode.Dispose();
         }
 
         /// <summary>
@@ -3008,7 +3010,7 @@ namespace Zalteno.Controls
                         continue;
                     }
                     Rectangle rect = tabControl.GetTabRect(i);
-                    if (clip.IntersectsWith(clip))
+                    if (clip.IntersectsWith(rect))
                     {
                         TabPage tabPage = pages[i];
                         bool hover = rect.Contains(mousePoint);
@@ -3215,6 +3217,7 @@ namespace Zalteno.Controls
                 {
                     g.DrawString(tabPage.Text, font, brush, tabRect, format);
                 }
+                format.Dispose();
                 if (newFont)
                 {
                     font.Dispose();

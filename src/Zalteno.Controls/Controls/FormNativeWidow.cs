@@ -88,7 +88,7 @@ namespace Zalteno.Controls.Controls
 
         ~FormNativeWidow()
         {
-            Dispose(true);
+            Dispose(false);
         }
 
         #endregion
@@ -380,10 +380,12 @@ namespace Zalteno.Controls.Controls
                 {
 
                     Rectangle workingArea;
+                    Rectangle screenBounds;
 
                     if (_form != null)
                     {
                         workingArea = Screen.GetWorkingArea(_form);
+                        screenBounds = Screen.GetBounds(_form);
                     }
                     else
                     {
@@ -391,9 +393,10 @@ namespace Zalteno.Controls.Controls
                         prc = new RECT();
                         NativeMethods.GetWindowRect(m.HWnd, ref prc);
                         workingArea = Screen.GetWorkingArea(prc.Rect);
+                        screenBounds = Screen.GetBounds(prc.Rect);
                     }
 
-                    minmax.maxPosition = new Point(workingArea.X - _formInfo.BorderWidth, workingArea.Y - _formInfo.BorderWidth);
+                    minmax.maxPosition = new Point(workingArea.X - screenBounds.X - _formInfo.BorderWidth, workingArea.Y - screenBounds.Y - _formInfo.BorderWidth);
                     minmax.maxTrackSize = new Size(workingArea.Width + _formInfo.BorderWidth * 2, workingArea.Height + _formInfo.BorderWidth * 2);
                     minmax.maxSize = minmax.maxTrackSize;
                 }

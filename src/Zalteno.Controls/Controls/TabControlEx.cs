@@ -101,7 +101,9 @@ namespace Zalteno.Controls
                 {
                     if (GetCloseButtonRect(GetTabRect(i)).Contains(e.Location))
                     {
+                        TabPage page = TabPages[i];
                         TabPages.RemoveAt(i);
+                        page.Dispose();
                         break;
                     }
                 }

@@ -63,6 +63,7 @@ namespace Zalteno.Controls
                         // use graphics to draw
                         if (!DrawTrackBar(m.HWnd))
                         {
+                            m.WParam = paintStruct.hdc; // BeginPaint 已验证更新区域, 基类画到它的 DC 上
                             base.WndProc(ref m);
                         }
                         NativeMethods.ValidateRect(m.HWnd, ref paintStruct.rcPaint);

@@ -181,6 +181,7 @@ namespace Zalteno.Controls.Drawing
 
                         graphics.DrawPath(outlinePen, path);
                         graphics.FillPath(textBrush, path);
+                        path.Dispose();
                     }
                 }
                 finally

@@ -66,13 +66,15 @@ namespace Zalteno.Controls.Drawing
         public virtual Boolean MeasureString(Graphics graphics, FontFamily fontFamily, FontStyle fontStyle, Single fontSize,
             String text, Rectangle rect, StringFormat textFormat, ref Single destWidth, ref Single destHeight)
         {
-            GraphicsPath path = new GraphicsPath();
-            path.AddString(text, fontFamily, (Int32)fontStyle, ChangeFontSize(fontSize), rect, textFormat);
+            using (GraphicsPath path = new GraphicsPath())
+            {
+                path.AddString(text, fontFamily, (Int32)fontStyle, ChangeFontSize(fontSize), rect, textFormat);
 
-            destWidth = rect.X;
-            destHeight = rect.Y;
+                destWidth = rect.X;
+                destHeight = rect.Y;
 
-            return MeasureString(graphics, path, ref destWidth, ref destHeight);
+                return MeasureString(graphics, path, ref destWidth, ref destHeight);
+            }
         }
 
         /// <summary>

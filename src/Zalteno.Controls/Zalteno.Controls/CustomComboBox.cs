@@ -195,10 +195,14 @@ namespace Zalteno.Controls
                     return;
                 }
             }
+            bool changed = _selectedIndex != -1;
             _selectedIndex = -1;
             this._listBox.SelectedIndex = -1;
             this.Invalidate(this.ImageRect);
-            OnSelectedIndexChanged(EventArgs.Empty);
+            if (changed)
+            {
+                OnSelectedIndexChanged(EventArgs.Empty);
+            }
         }
 
         protected override void ShowDropdown()
@@ -401,9 +405,13 @@ namespace Zalteno.Controls
         private void ListBoxMouseUp(object sender, MouseEventArgs e)
         {
             this.ChangeState();
+            bool changed = _selectedIndex != _listBox.SelectedIndex;
             SetSelectedItem(_listBox.SelectedIndex);
             this._dropdownForm.Hide();
-            OnSelectedIndexChanged(EventArgs.Empty);
+            if (changed)
+            {
+                OnSelectedIndexChanged(EventArgs.Empty);
+            }
         }
 
         private void ListBoxMouseMove(object sender, MouseEventArgs e)
@@ -440,6 +448,7 @@ namespace Zalteno.Controls
             {
                 Editor.Text = string.Empty;
             }
+            _noFireTextChangedEvent = false;
             Invalidate(ImageRect);
         }
 

@@ -16,7 +16,7 @@ namespace Zalteno.Controls.Core
         /// 表示链接字符的正则表达式
         /// </summary>
         private static readonly Regex RegexLinkString
-            = new Regex("<a href=\".+?</a>|.+?(?=<a href=\")|(?<=</a>).+", RegexOptions.Compiled | RegexOptions.IgnoreCase);
+            = new Regex("<a href=\".+?</a>|.+?(?=<a href=\")|(?<=</a>).+|^(?!.*<a href=\").+", RegexOptions.Compiled | RegexOptions.IgnoreCase);
 
         /// <summary>
         /// 表示超链接的正则表达式

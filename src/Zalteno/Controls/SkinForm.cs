@@ -841,7 +841,7 @@ namespace Zalteno.Controls
 
         private void WmNcHitTest(ref Message m)
         {
-            int position = m.LParam.ToInt32();
+            int position = (int)m.LParam.ToInt64();
             Point clientPoint = new Point(Helper.SignedLOWORD(position), Helper.SignedHIWORD(position));
             clientPoint = this.PointToClient(clientPoint);
 
@@ -904,7 +904,8 @@ namespace Zalteno.Controls
             else
             {
                 Rectangle workingArea = Screen.GetWorkingArea(this);
-                mmInfo.maxPosition = new Point(workingArea.X - this.BorderWidth, workingArea.Y - this.BorderWidth);
+                Rectangle screenBounds = Screen.GetBounds(this);
+                mmInfo.maxPosition = new Point(workingArea.X - screenBounds.X - this.BorderWidth, workingArea.Y - screenBounds.Y - this.BorderWidth);
                 mmInfo.maxTrackSize = new Size(workingArea.Width + this.BorderWidth * 2, workingArea.Height + this.BorderWidth * 2);
             }
 
@@ -974,7 +975,7 @@ namespace Zalteno.Controls
         /// </summary>
         private void TrackPopupSysMenu(ref Message m, bool leftButton)
         {
-            if ((SystemInformation.MouseButtonsSwapped && leftButton != false) || !leftButton)
+            if (!leftButton)
             {
                 if (m.WParam.ToInt32() == HTCAPTION)
                 {

@@ -284,7 +284,7 @@ namespace Zalteno.Controls
 			if (BorderStyle == BorderStyle.FixedSingle)
 			{
 				//多行的情况需要考虑滚动条
-				if (!Multiline)
+				if (!Multiline || (ScrollBars != ScrollBars.Vertical && ScrollBars != ScrollBars.Both))
 				{
 					Rectangle rect =
 						new Rectangle(0, 0, Width - 1, Height - 1);
