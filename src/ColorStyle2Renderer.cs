@@ -503,14 +503,13 @@ namespace Zalteno.Controls
             }
             //中心点
             Point p = new Point(boxRect.Left + boxRect.Width / 2, boxRect.Top + boxRect.Height / 2);
-            Point[] points = null;
-            points = new Point[]{
+            Point[] points = new Point[]{
                 new Point(p.X-5,p.Y),
                 new Point(p.X+5,p.Y),
                 new Point(p.X,p.Y+5)
             };
 
-            using (SmoothingModeGraphics sg = new SmoothingModeGraphics(g))
+            using (new SmoothingModeGraphics(g))
             {
                 using (Brush brush = new SolidBrush(backColor))
                 {

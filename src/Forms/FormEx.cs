@@ -431,22 +431,22 @@ namespace Zalteno.Controls
             //备份最大尺寸和最小尺寸
             Size minSize = this.MinimumSize;
             Size maxSize = this.MaximumSize;
-            Size IncludeBorderSize = SizeFromClientSize(Size.Empty);
+            Size borderSize = SizeFromClientSize(Size.Empty);
 
             base.ScaleControl(factor, specified);
 
             //计算缩放后的最小尺寸和最大尺寸
             if (minSize != Size.Empty)
             {
-                minSize -= IncludeBorderSize;
+                minSize -= borderSize;
                 minSize = new Size((int)Math.Round(minSize.Width * factor.Width), (int)Math.Round(minSize.Height * factor.Height))
-                    + IncludeBorderSize;
+                    + borderSize;
             }
             if (maxSize != Size.Empty)
             {
-                maxSize -= IncludeBorderSize;
+                maxSize -= borderSize;
                 maxSize = new Size((int)Math.Round(maxSize.Width * factor.Width), (int)Math.Round(maxSize.Height * factor.Height))
-                    + IncludeBorderSize;
+                    + borderSize;
             }
 
             //更新成新的最小和最大尺寸

@@ -543,7 +543,7 @@ namespace Zalteno.Controls
                     WmGetMinMaxInfo(ref m);
                     break;
                 case WM_NCACTIVATE:
-                    WmNcActive(ref m);
+                    WmNcActivate(ref m);
                     break;
                 case WM_NCCALCSIZE:
                     break;
@@ -622,14 +622,14 @@ namespace Zalteno.Controls
                 _wndlessControlManager.Controls.Add(_wndlessIcon);
             }
 
-            int Iconsize = System.Windows.Forms.SystemInformation.SmallIconSize.Width;
-            if (this.CaptionHeight - BorderWidth - 4 < Iconsize)
+            int iconSize = System.Windows.Forms.SystemInformation.SmallIconSize.Width;
+            if (this.CaptionHeight - BorderWidth - 4 < iconSize)
             {
-                Iconsize = this.CaptionHeight - BorderWidth - 4;
+                iconSize = this.CaptionHeight - BorderWidth - 4;
             }
 
-            _wndlessIcon.Location = new Point(3, (this.CaptionHeight - Iconsize)/2);
-            _wndlessIcon.ClientSize = new Size(Iconsize, Iconsize);
+            _wndlessIcon.Location = new Point(3, (this.CaptionHeight - iconSize)/2);
+            _wndlessIcon.ClientSize = new Size(iconSize, iconSize);
             _wndlessIcon.Visible = this.ShowIcon;
             _wndlessIcon.Image = (this.Icon == null ? null : this.Icon.ToBitmap());
         }
@@ -882,7 +882,7 @@ namespace Zalteno.Controls
             }
 
             int code;
-            bool found = WndlessControlManager.HistTest(clientPoint, out code);
+            bool found = WndlessControlManager.HitTest(clientPoint, out code);
 
             if (found)
             {
@@ -924,7 +924,7 @@ namespace Zalteno.Controls
             Marshal.StructureToPtr(mmInfo, m.LParam, false);
         }
 
-        private void WmNcActive(ref Message m)
+        private void WmNcActivate(ref Message m)
         {
             if (m.WParam.ToInt32() == 1)
             {

@@ -279,9 +279,9 @@ namespace Zalteno.Controls
             get { return _visible; }
             set
             {
-                bool needRefresh = this._visible;
+                bool wasVisible = this._visible;
                 _visible = value;
-                if (needRefresh != value)
+                if (wasVisible != value)
                 {
                     Invalidate();
                 }
@@ -875,14 +875,13 @@ namespace Zalteno.Controls
         #region Public Methods
         public void SetClientSizeFromText(int height)
         {
-            Size rectangle = TextRenderer.MeasureText(_text, _font);
-            ClientSize = new Size(rectangle.Width, height);
+            Size textSize = TextRenderer.MeasureText(_text, _font);
+            ClientSize = new Size(textSize.Width, height);
         }
 
         public void SetClientSizeFromText()
         {
-            Size rectangle = TextRenderer.MeasureText(_text, _font);
-            ClientSize = rectangle;
+            ClientSize = TextRenderer.MeasureText(_text, _font);
         }
         #endregion Public Methods
     }

@@ -153,7 +153,7 @@ namespace Zalteno.Controls
         /// </summary>
         /// <param name="clientPoint">客户区坐标。<para>Client coordinates.</para></param>
         /// <param name="hitTestCode">命中测试代码。<para>Hit test code.</para></param>
-        public bool HistTest(Point clientPoint, out int hitTestCode)
+        public bool HitTest(Point clientPoint, out int hitTestCode)
         {
             for (int i = _controls.Count - 1; i >= 0; i--)
             {
