@@ -9,12 +9,9 @@ namespace Zalteno.Controls
 {
 	internal class InnerScrollBarManager : NativeWindow, IDisposable
 	{
-		// Nested Types
 		private class ScrollBarMaskControl : MaskControlBase
 		{
-			// fields
 			private InnerScrollBarManager _owner;
-			// Methods
 			public ScrollBarMaskControl(InnerScrollBarManager owner) : base(owner.HControlWnd, Rectangle.Empty)
 			{
 				this._owner = owner;
@@ -32,9 +29,9 @@ namespace Zalteno.Controls
 		}
 		private bool _disposed = false;
 		private IntPtr _hControlWnd;
-		private InnerScrollBarManager.ScrollBarMaskControl _hScrollBar;
-		private InnerScrollBarManager.ScrollBarMaskControl _vScrollBar;
-		private InnerScrollBarManager.ScrollBarMaskControl _sizer;
+		private ScrollBarMaskControl _hScrollBar;
+		private ScrollBarMaskControl _vScrollBar;
+		private ScrollBarMaskControl _sizer;
 		protected ScrollBarHitTest _lastHScrollBarHitTest;
 		protected ScrollBarHitTest _lastVScrollBarHitTest;
 		private bool _richEditor;
@@ -85,7 +82,6 @@ namespace Zalteno.Controls
 				return SystemInformation.VerticalScrollBarArrowHeight;
 			}
 		}
-		// Methods
 		protected override void WndProc(ref Message m)
 		{
 			switch (m.Msg)
@@ -229,8 +225,8 @@ namespace Zalteno.Controls
 				{
                     int request = Helper.LOWORD(m.WParam);
 
-                    bool bPaint = (request == SB.THUMBTRACK || request == SB.THUMBPOSITION);
-                    _bNeedPaint = !bPaint;
+                    bool thumbMoving = (request == SB.THUMBTRACK || request == SB.THUMBPOSITION);
+                    _bNeedPaint = !thumbMoving;
 					this.DrawScrollBar(request);
                 }
 				catch
@@ -324,17 +320,15 @@ namespace Zalteno.Controls
 		{
 			this.DrawScrollBar(-1);
 		}
-		internal virtual void DrawScrollBar(int sbOperator)
+		internal virtual void DrawScrollBar(int request)
 		{
 			bool horizontal;
 			bool sizer;
 			bool vertical;
-			int hasScrollBarInfo = this.GetHasScrollBarInfo(this.HControlWnd, out horizontal, out vertical, out sizer);
-			bool enabled = this.GetEnabled(hasScrollBarInfo);
+			int controlStyle = this.GetHasScrollBarInfo(this.HControlWnd, out horizontal, out vertical, out sizer);
+			bool enabled = this.GetEnabled(controlStyle);
 			if (horizontal)
 			{
-				bool bHorizontal = true;
-				Orientation direction = Orientation.Horizontal;
 				SCROLLINFO scrollInfo = this.GetScrollInfo(this.HControlWnd, 0);
                 if (scrollInfo.nPage > (scrollInfo.nMax - scrollInfo.nMin))
                     enabled = false;
@@ -344,32 +338,30 @@ namespace Zalteno.Controls
 				Rectangle topLeftArrowRect;
 				Rectangle bottomRightArrowRect;
 				Rectangle thumbRect;
-				this.CalculateRect(bHorizontal, sbOperator, out bounds, out trackRect, out topLeftArrowRect, out bottomRightArrowRect, out thumbRect);
+				this.CalculateRect(true, request, out bounds, out trackRect, out topLeftArrowRect, out bottomRightArrowRect, out thumbRect);
 				ControlState topLeftArrowState;
 				ControlState bottomRightArrowState;
 				ControlState thumbState;
-				this.GetState(bHorizontal, enabled, out topLeftArrowState, out bottomRightArrowState, out thumbState);
-				this.DrawScrollBar(this._hScrollBar.Handle, bounds, trackRect, topLeftArrowRect, bottomRightArrowRect, thumbRect, topLeftArrowState, bottomRightArrowState, thumbState, direction, enabled);
+				this.GetState(true, enabled, out topLeftArrowState, out bottomRightArrowState, out thumbState);
+				this.DrawScrollBar(this._hScrollBar.Handle, bounds, trackRect, topLeftArrowRect, bottomRightArrowRect, thumbRect, topLeftArrowState, bottomRightArrowState, thumbState, Orientation.Horizontal, enabled);
 			}
 			if (vertical)
 			{
-				bool bHorizontal2 = false;
-				Orientation direction2 = Orientation.Vertical;
-				enabled = this.GetEnabled(hasScrollBarInfo);
-				SCROLLINFO scrollInfo2 = this.GetScrollInfo(this.HControlWnd, 1);
-				if (scrollInfo2.nPage > (scrollInfo2.nMax - scrollInfo2.nMin))
+				enabled = this.GetEnabled(controlStyle);
+				SCROLLINFO vScrollInfo = this.GetScrollInfo(this.HControlWnd, 1);
+				if (vScrollInfo.nPage > (vScrollInfo.nMax - vScrollInfo.nMin))
 					enabled = false;
 				Rectangle vBounds;
 				Rectangle vTrackRect;
 				Rectangle vTopLeftArrowRect;
 				Rectangle vBottomRightArrowRect;
 				Rectangle vThumbRect;
-				this.CalculateRect(bHorizontal2, sbOperator, out vBounds, out vTrackRect, out vTopLeftArrowRect, out vBottomRightArrowRect, out vThumbRect);
+				this.CalculateRect(false, request, out vBounds, out vTrackRect, out vTopLeftArrowRect, out vBottomRightArrowRect, out vThumbRect);
 				ControlState vTopLeftArrowState;
 				ControlState vBottomRightArrowState;
 				ControlState vThumbState;
-				this.GetState(bHorizontal2, enabled, out vTopLeftArrowState, out vBottomRightArrowState, out vThumbState);
-				this.DrawScrollBar(this._vScrollBar.Handle, vBounds, vTrackRect, vTopLeftArrowRect, vBottomRightArrowRect, vThumbRect, vTopLeftArrowState, vBottomRightArrowState, vThumbState, direction2, enabled);
+				this.GetState(false, enabled, out vTopLeftArrowState, out vBottomRightArrowState, out vThumbState);
+				this.DrawScrollBar(this._vScrollBar.Handle, vBounds, vTrackRect, vTopLeftArrowRect, vBottomRightArrowRect, vThumbRect, vTopLeftArrowState, vBottomRightArrowState, vThumbState, Orientation.Vertical, enabled);
 				if (sizer)
 				{
 					Rectangle sizerBounds = new Rectangle(0, 0, this.ArrowCx, this.ArrowCy);
@@ -395,7 +387,7 @@ namespace Zalteno.Controls
 			}
 		}
 
-		internal void CalculateRect(bool bHorizontal, int sbOperator, out Rectangle bounds, out Rectangle trackRect, out Rectangle topLeftArrowRect, out Rectangle bottomRightArrowRect, out Rectangle thumbRect)
+		internal void CalculateRect(bool bHorizontal, int request, out Rectangle bounds, out Rectangle trackRect, out Rectangle topLeftArrowRect, out Rectangle bottomRightArrowRect, out Rectangle thumbRect)
 		{
 			RECT rc = default(RECT);
 			Point thumbPoint = default(Point);
@@ -448,7 +440,7 @@ namespace Zalteno.Controls
 			else
 			{
 				int pos = scrollInfo.nPos;
-				if (sbOperator == SB.THUMBTRACK && this._richEditor)
+				if (request == SB.THUMBTRACK && this._richEditor)
 				{
 					pos = scrollInfo.nTrackPos;
 				}
@@ -583,9 +575,9 @@ namespace Zalteno.Controls
 		}
 		internal void CreateHandle()
 		{
-			this._hScrollBar = new InnerScrollBarManager.ScrollBarMaskControl(this);
-			this._vScrollBar = new InnerScrollBarManager.ScrollBarMaskControl(this);
-			this._sizer = new InnerScrollBarManager.ScrollBarMaskControl(this);
+			this._hScrollBar = new ScrollBarMaskControl(this);
+			this._vScrollBar = new ScrollBarMaskControl(this);
+			this._sizer = new ScrollBarMaskControl(this);
 			this._hScrollBar.CreateHandle();
 			this._vScrollBar.CreateHandle();
 			this._sizer.CreateHandle();

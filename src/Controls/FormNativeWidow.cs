@@ -274,9 +274,7 @@ namespace Zalteno.Controls.Controls
 
                 if (m.WParam != IntPtr.Zero)
                 {
-                    NCCALCSIZE_PARAMS param;
-
-                    param = (NCCALCSIZE_PARAMS)m.GetLParam(typeof(NCCALCSIZE_PARAMS));
+                    NCCALCSIZE_PARAMS param = (NCCALCSIZE_PARAMS)m.GetLParam(typeof(NCCALCSIZE_PARAMS));
 
                     if (NativeMethods.IsZoomed(m.HWnd))
                     {
@@ -334,9 +332,9 @@ namespace Zalteno.Controls.Controls
         private void OnWmNcHittest(ref Message m)
         {
             base.WndProc(ref m);
-            int val = m.Result.ToInt32();
+            int hitTest = m.Result.ToInt32();
 
-            if (val == (int)HitTest.HTMINBUTTON || val == (int)HitTest.HTMAXBUTTON || val == (int)HitTest.HTCLOSE || val == (int)HitTest.HTSYSMENU)
+            if (hitTest == (int)HitTest.HTMINBUTTON || hitTest == (int)HitTest.HTMAXBUTTON || hitTest == (int)HitTest.HTCLOSE || hitTest == (int)HitTest.HTSYSMENU)
             {
                 m.Result = (IntPtr)HitTest.HTCAPTION;
             }
@@ -389,8 +387,7 @@ namespace Zalteno.Controls.Controls
                     }
                     else
                     {
-                        RECT prc;
-                        prc = new RECT();
+                        RECT prc = new RECT();
                         NativeMethods.GetWindowRect(m.HWnd, ref prc);
                         workingArea = Screen.GetWorkingArea(prc.Rect);
                         screenBounds = Screen.GetBounds(prc.Rect);
@@ -431,15 +428,14 @@ namespace Zalteno.Controls.Controls
                 try
                 {
 
-                    Size closeBoxSize = NativeMethods.IsZoomed(m.HWnd) ? SystemInformation.FrameBorderSize : new Size(_formInfo.BorderWidth, _formInfo.BorderWidth);
+                    Size borderSize = NativeMethods.IsZoomed(m.HWnd) ? SystemInformation.FrameBorderSize : new Size(_formInfo.BorderWidth, _formInfo.BorderWidth);
 
-                    RECT rect;
-                    rect = new RECT();
+                    RECT rect = new RECT();
 
                     NativeMethods.GetWindowRect(m.HWnd, ref rect);
                     Size rectSize = rect.Size;
 
-                    Rectangle clip = new Rectangle(closeBoxSize.Width, _formInfo.CaptionHeight + closeBoxSize.Height, rect.Size.Width - closeBoxSize.Width * 2, rect.Size.Height - (_formInfo.CaptionHeight + closeBoxSize.Height * 2));
+                    Rectangle clip = new Rectangle(borderSize.Width, _formInfo.CaptionHeight + borderSize.Height, rect.Size.Width - borderSize.Width * 2, rect.Size.Height - (_formInfo.CaptionHeight + borderSize.Height * 2));
 
                     using (ImageDc dc = new ImageDc(rectSize.Width, rectSize.Height))
                     {
@@ -452,7 +448,7 @@ namespace Zalteno.Controls.Controls
 
                         if (hIcon != IntPtr.Zero)
                         {
-                            NativeMethods.DrawIconEx(dc.Hdc, closeBoxSize.Width, closeBoxSize.Height + 4, hIcon, 16, 16, 0, IntPtr.Zero, DI_NORMAL);
+                            NativeMethods.DrawIconEx(dc.Hdc, borderSize.Width, borderSize.Height + 4, hIcon, 16, 16, 0, IntPtr.Zero, DI_NORMAL);
                         }
 
                         NativeMethods.ExcludeClipRect(hDC, clip.Left, clip.Top, clip.Right, clip.Bottom);
@@ -495,7 +491,6 @@ namespace Zalteno.Controls.Controls
         #region 辅助------
         public static IntPtr GetDC(IntPtr handle, Message msg)
         {
-            IntPtr hDC = IntPtr.Zero;
             if (msg.Msg == NativeConstants.WM_NCPAINT)
             {
                 int flags = DCX.DCX_WINDOW | DCX.DCX_CACHE | DCX.DCX_CLIPSIBLINGS | DCX.DCX_VALIDATE;
@@ -509,8 +504,7 @@ namespace Zalteno.Controls.Controls
                     NativeMethods.CombineRgn(hrgn, msg.WParam, IntPtr.Zero, RGN_COPY);
                 }
 
-                hDC = NativeMethods.GetDCEx(handle, hrgn, flags);
-                return hDC;
+                return NativeMethods.GetDCEx(handle, hrgn, flags);
             }
             return NativeMethods.GetWindowDC(handle);
         }

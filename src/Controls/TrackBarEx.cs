@@ -97,13 +97,13 @@ namespace Zalteno.Controls
             Invalidate(false);
         }
 
-        private Boolean ThumbHovering(Zalteno.Controls.Win32.Struct.RECT thumbRect)
+        private Boolean ThumbHovering(RECT thumbRect)
         {
-            Zalteno.Controls.Win32.Struct.RECT clientRect = new Zalteno.Controls.Win32.Struct.RECT();
+            RECT windowRect = new RECT();
             Point ptCursorPos = new Point();
 
-            NativeMethods.GetWindowRect(Handle, ref clientRect);
-            NativeMethods.OffsetRect(ref thumbRect, clientRect.Left, clientRect.Top);
+            NativeMethods.GetWindowRect(Handle, ref windowRect);
+            NativeMethods.OffsetRect(ref thumbRect, windowRect.Left, windowRect.Top);
             NativeMethods.GetCursorPos(ref ptCursorPos);
 
             if (NativeMethods.PtInRect(ref thumbRect, ptCursorPos))
@@ -120,17 +120,17 @@ namespace Zalteno.Controls
             Boolean isHorizontal = Orientation == Orientation.Horizontal;
 
             ImageDc imageDc = new ImageDc(Width, Height);  // Create a memory dc to improve rendering quality
-            Zalteno.Controls.Win32.Struct.RECT clientRect = new Zalteno.Controls.Win32.Struct.RECT();
+            RECT channelRect = new RECT();
             // Thumb rectangle
-            Zalteno.Controls.Win32.Struct.RECT thumbRect = new Zalteno.Controls.Win32.Struct.RECT();
+            RECT thumbRect = new RECT();
 
             Graphics memoryGraphics = Graphics.FromHdc(imageDc.Hdc);
-            NativeMethods.SendMessage(hWnd, 0x041A, 0, ref clientRect); // TBM_GETCHANNELRECT
+            NativeMethods.SendMessage(hWnd, 0x041A, 0, ref channelRect); // TBM_GETCHANNELRECT
             NativeMethods.SendMessage(hWnd, 0x0419, 0, ref thumbRect); // TBM_GETTHUMBRECT
-            Rectangle trackRect = isHorizontal ? clientRect.Rect :
-                Rectangle.FromLTRB(clientRect.Top, clientRect.Left, clientRect.Bottom, clientRect.Right);
+            Rectangle trackRect = isHorizontal ? channelRect.Rect :
+                Rectangle.FromLTRB(channelRect.Top, channelRect.Left, channelRect.Bottom, channelRect.Right);
 
-            if (trackRect.IsEmpty) // 本机轨道栏没有给出通道矩形(Windows API 的替身), 由基类绘制
+            if (trackRect.IsEmpty) // 本机轨道栏没有给出通道矩形, 由基类绘制
             {
                 memoryGraphics.Dispose();
                 imageDc.Dispose();
@@ -159,18 +159,18 @@ namespace Zalteno.Controls
                 renderer.DrawTrackBarExBackground(e);
             }
 
-            int tickSize = NativeMethods.SendMessage(hWnd, 0x0410, 0, 0); // TBM_GETNUMTICS
+            int tickCount = NativeMethods.SendMessage(hWnd, 0x0410, 0, 0); // TBM_GETNUMTICS
 
-            if (tickSize > 0) 
+            if (tickCount > 0) 
             {
-                var tickList = new System.Collections.Generic.List<float>(tickSize);
+                var tickList = new System.Collections.Generic.List<float>(tickCount);
 
                 Int32 thumbVisualWidth = isHorizontal ? thumbRect.Rect.Width : thumbRect.Rect.Height;
-                Int32 visualWidth = clientRect.Right - clientRect.Left;
-                Single gap = (visualWidth - thumbVisualWidth) / (Single)(tickSize - 1);
-                Single basePosition = clientRect.Left + thumbVisualWidth / 2.0F;
+                Int32 visualWidth = channelRect.Right - channelRect.Left;
+                Single gap = (visualWidth - thumbVisualWidth) / (Single)(tickCount - 1);
+                Single basePosition = channelRect.Left + thumbVisualWidth / 2.0F;
 
-                for (Int32 index = 0; index < tickSize; index++)
+                for (Int32 index = 0; index < tickCount; index++)
                 {
                     tickList.Add(basePosition + gap * index);
                 }
