@@ -17,10 +17,10 @@ namespace Zalteno.Controls
     {
       for(int i = 0; i < _popups.Count; i++)
       {
-        HookPopup level = _popups[i] as HookPopup;
-        if(level.Popup == popup)
+        HookPopup hookPopup = _popups[i] as HookPopup;
+        if(hookPopup.Popup == popup)
         {
-          return level;
+          return hookPopup;
         }
       }
       return null;
@@ -28,11 +28,11 @@ namespace Zalteno.Controls
 
     public override void PopupClosed(IPopupControl popup)
     {
-      HookPopup level = this.FindPopup(popup);
-      if(level != null)
+      HookPopup hookPopup = this.FindPopup(popup);
+      if(hookPopup != null)
       {
-        this.Popups.Remove(level);
-        level.Dispose();
+        this.Popups.Remove(hookPopup);
+        hookPopup.Dispose();
       }
     }
     

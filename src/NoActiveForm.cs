@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace Zalteno.Controls
 {
     /// <summary>
-    /// 显示时不激活的无边框窗体；MessageFilter 在每次按下鼠标键时调用 OnFilterMessgaeMouseDown。
+    /// 显示时不激活的无边框窗体；MessageFilter 在每次按下鼠标键时调用 OnFilterMessageMouseDown。
     /// </summary>
     internal class NoActiveForm : Form, IMessageFilter
     {
@@ -42,7 +42,7 @@ namespace Zalteno.Controls
         }
 
         /// <summary>
-        /// 加到 Application 的消息过滤器，按下鼠标键时调用 OnFilterMessgaeMouseDown。
+        /// 加到 Application 的消息过滤器，按下鼠标键时调用 OnFilterMessageMouseDown。
         /// </summary>
         protected IMessageFilter MessageFilter
         {
@@ -56,7 +56,7 @@ namespace Zalteno.Controls
         /// <summary>
         /// 按下鼠标键时调用；默认在窗体外按下时隐藏窗体。
         /// </summary>
-        protected virtual void OnFilterMessgaeMouseDown()
+        protected virtual void OnFilterMessageMouseDown()
         {
             if (!Bounds.Contains(Control.MousePosition))
             {
@@ -72,7 +72,7 @@ namespace Zalteno.Controls
         {
             if (HookPopup.IsMouseDown(m.Msg))
             {
-                OnFilterMessgaeMouseDown();
+                OnFilterMessageMouseDown();
             }
             return false;
         }

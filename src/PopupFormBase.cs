@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Zalteno.Controls.Win32;
 
 namespace Zalteno.Controls
 {
@@ -150,12 +151,11 @@ namespace Zalteno.Controls
 
     protected override void WndProc(ref Message m)
     {
-      const int WM_SYSCOMMAND = 0x0112;
       if(this.PopupService != null && this.PopupService.WndProc(ref m))
       {
         return;
       }
-      if(m.Msg == WM_SYSCOMMAND)
+      if(m.Msg == NativeConstants.WM_SYSCOMMAND)
       {
         const int SC_MASK = 0xFFF0;
         const int SC_CLOSE = 0xF060;

@@ -24,11 +24,11 @@ namespace Zalteno.Controls
 			if (drawInnerBorder)
 			{
 				bounds.Inflate(-1, -1);
-				using (GraphicsPath graphicsPath2 = GraphicsPathHelper.CreatePath(bounds, radius, roundStyle, false))
+				using (GraphicsPath innerPath = GraphicsPathHelper.CreatePath(bounds, radius, roundStyle, false))
 				{
-					using (Pen pen2 = new Pen(innerBorderColor))
+					using (Pen innerPen = new Pen(innerBorderColor))
 					{
-						g.DrawPath(pen2, graphicsPath2);
+						g.DrawPath(innerPen, innerPath);
 					}
 				}
 			}

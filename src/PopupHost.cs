@@ -21,14 +21,14 @@ namespace Zalteno.Controls
     public void Show(Point position, Rectangle bounds)
     {
       _excludeBounds = bounds;
-      Rectangle screen = Screen.GetWorkingArea(position);
-      if (position.X + this.Width > screen.Right)
+      Rectangle workingArea = Screen.GetWorkingArea(position);
+      if (position.X + this.Width > workingArea.Right)
       {
-        position.X = screen.Right - this.Width;
+        position.X = workingArea.Right - this.Width;
       }
-      if (position.Y + this.Height > screen.Bottom)
+      if (position.Y + this.Height > workingArea.Bottom)
       {
-        position.Y = screen.Bottom - this.Height;
+        position.Y = workingArea.Bottom - this.Height;
       }
       this.Location = position;
       this.Show();
@@ -63,20 +63,20 @@ namespace Zalteno.Controls
         if(this.Visible)
         {
           Application.AddMessageFilter(base.MessageFilter);
-          this.RegistOwnerEvents();
+          this.RegisterOwnerEvents();
           this.ShowInTaskbar = false;
           this.TopMost = true;
         }
         else
         {
           Application.RemoveMessageFilter(base.MessageFilter);
-          this.UnregistOwnerEvents();
+          this.UnregisterOwnerEvents();
         }
       }
       base.OnVisibleChanged(e);
     }
     
-    protected override void OnFilterMessgaeMouseDown()
+    protected override void OnFilterMessageMouseDown()
     {
       if (!this.Bounds.Contains(Control.MousePosition) && 
         !_excludeBounds.Contains(Control.MousePosition))
@@ -124,13 +124,13 @@ namespace Zalteno.Controls
       this.BackColor = cr.ColorTable.BackNormal;
     }
 
-    private void RegistOwnerEvents()
+    private void RegisterOwnerEvents()
     {
       if (this._ownerForm != null)
         this._ownerForm.Deactivate += new System.EventHandler(this.OwnerDeactivate);
     }
 
-    private void UnregistOwnerEvents()
+    private void UnregisterOwnerEvents()
     {
       if (this._ownerForm != null)
         this._ownerForm.Deactivate -= new System.EventHandler(this.OwnerDeactivate);

@@ -49,7 +49,7 @@ namespace Zalteno.Controls
 
     void IPopupServiceControl.UpdateTopMost(IntPtr handle)
     {
-      NativeMethods.SetWindowPos(handle, (IntPtr)HWND.HWND_TOPMOST,
+      NativeMethods.SetWindowPos(handle, HWND.HWND_TOPMOST,
         0, 0, 0, 0,
         (uint)(
         SetWindowPosFlags.SWP_SHOWWINDOW | SetWindowPosFlags.SWP_NOMOVE |
@@ -65,7 +65,7 @@ namespace Zalteno.Controls
       switch(m.Msg)
       {
         case WM_MOUSEACTIVATE:
-          m.Result = (IntPtr) Result.MA_NOACTIVATE;
+          m.Result = Result.MA_NOACTIVATE;
           return true;
         case WM_LBUTTONDOWN:
           if(control is ListBox)

@@ -19,17 +19,17 @@ namespace Zalteno.Controls
 
         #region events define
 
-        private static readonly object EventSelectedIndexChangerd = new object();
+        private static readonly object EventSelectedIndexChanged = new object();
 
         public event EventHandler SelectedIndexChanged
         {
-            add { Events.AddHandler(EventSelectedIndexChangerd, value); }
-            remove { Events.RemoveHandler(EventSelectedIndexChangerd, value); }
+            add { Events.AddHandler(EventSelectedIndexChanged, value); }
+            remove { Events.RemoveHandler(EventSelectedIndexChanged, value); }
         }
 
         protected void OnSelectedIndexChanged(EventArgs e)
         {
-            EventHandler handler = Events[EventSelectedIndexChangerd] as EventHandler;
+            EventHandler handler = Events[EventSelectedIndexChanged] as EventHandler;
             if (handler != null)
             {
                 handler(this, e);
@@ -38,7 +38,7 @@ namespace Zalteno.Controls
 
         #endregion
 
-        #region comoponents
+        #region components
         private DropdownForm _dropdownForm;
         private ListBoxEx _listBox;
         #endregion
@@ -130,14 +130,14 @@ namespace Zalteno.Controls
             }
         }
 
-        [Browsable(true), DefaultValue(typeof(AutoCompleteMode), "0")]
+        [Browsable(true), DefaultValue(AutoCompleteMode.None)]
         public AutoCompleteMode AutoCompleteMode
         {
             get { return this.Editor.AutoCompleteMode; }
             set { this.Editor.AutoCompleteMode = value; }
         }
 
-        [DefaultValue(typeof(AutoCompleteSource), "128"), Browsable(true)]
+        [DefaultValue(AutoCompleteSource.None), Browsable(true)]
         public AutoCompleteSource AutoCompleteSource
         {
             get { return this.Editor.AutoCompleteSource; }
@@ -167,7 +167,7 @@ namespace Zalteno.Controls
             _dropdownForm = new DropdownForm(this);
             _dropdownForm.Padding = new Padding(2);
             _dropdownForm.Controls.Add(_listBox);
-            _dropdownForm.VisibleChanged += (a, b) =>
+            _dropdownForm.VisibleChanged += (sender, e) =>
             {
                 if (!_dropdownForm.Visible)
                 {
@@ -324,7 +324,7 @@ namespace Zalteno.Controls
             base.WndProc(ref m);
             switch (m.Msg)
             {
-                case 0x20A:
+                case (int)Messages.MOUSEWHEEL:
                     if (this.IsDropdown)
                     {
                         m.HWnd = this._listBox.Handle;
@@ -454,10 +454,8 @@ namespace Zalteno.Controls
 
         private Size CalcDropdownFormSize()
         {
-            int height = 0;
-            int width = 0;
-            width = Width;
-            height = (Items.Count > _maxDropDownItem) ? (ItemHeight * _maxDropDownItem) : (Items.Count * ItemHeight);
+            int width = Width;
+            int height = (Items.Count > _maxDropDownItem) ? (ItemHeight * _maxDropDownItem) : (Items.Count * ItemHeight);
             height += _dropdownForm.Padding.Vertical;
             return new Size(width, height);
         }

@@ -111,7 +111,7 @@ namespace Zalteno.Controls
                     RoundStyle.None, true, false, LinearGradientMode.Vertical);
             }
 
-            using (SmoothingModeGraphics smoothingModeGraphics = new SmoothingModeGraphics(g))
+            using (new SmoothingModeGraphics(g))
             {
                 using (var brush = new SolidBrush(foreColor))
                 {
@@ -156,7 +156,7 @@ namespace Zalteno.Controls
             base.WndProc(ref m);
             switch (m.Msg)
             {
-                case 0x020A://WM_MOUSEWHEEL
+                case (int)Messages.MOUSEWHEEL:
                     if (IsDropDown)
                     {
                         // Pass the active hWnd to ListBox so we can scroll it as a normal combo box when it is drop downed.
@@ -203,13 +203,13 @@ namespace Zalteno.Controls
 
         private void PopupVisibleChanged(object sender, EventArgs e)
         {
-            Point pivot = PointToClient(Control.MousePosition);
+            Point mouseLocation = PointToClient(Control.MousePosition);
 
             if (!_popup.Visible)
             {
                 // If the user doesn't hover on this control but select a item in popup window,
                 // we should set controlState as normal.
-                if (!ClientRectangle.Contains(pivot))
+                if (!ClientRectangle.Contains(mouseLocation))
                 { ControlState = ControlState.Normal; }
             }
         }

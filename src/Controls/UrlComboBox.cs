@@ -15,7 +15,7 @@ namespace Zalteno.Controls
     {
         #region 事件
 
-        private static readonly object EventSelectedIndexChangerd = new object();
+        private static readonly object EventSelectedIndexChanged = new object();
 
         #endregion
         #region 字段
@@ -41,12 +41,12 @@ namespace Zalteno.Controls
         /// 在 _ 属性值更改后发生。
         /// </summary>
         public event EventHandler SelectedIndexChanged {
-            add { Events.AddHandler(EventSelectedIndexChangerd, value); }
-            remove { Events.RemoveHandler(EventSelectedIndexChangerd, value); }
+            add { Events.AddHandler(EventSelectedIndexChanged, value); }
+            remove { Events.RemoveHandler(EventSelectedIndexChanged, value); }
         }
 
         protected void OnSelectedIndexChanged(EventArgs e) {
-            EventHandler handler = Events[EventSelectedIndexChangerd] as EventHandler;
+            EventHandler handler = Events[EventSelectedIndexChanged] as EventHandler;
             if (handler != null) {
                 handler(this, e);
             }
@@ -174,7 +174,7 @@ namespace Zalteno.Controls
             _dropdownForm = new DropdownForm(this);
             _dropdownForm.Padding = new Padding(2);
             _dropdownForm.Controls.Add(_listBox);
-            _dropdownForm.VisibleChanged += (x, y) => {
+            _dropdownForm.VisibleChanged += (sender, e) => {
                 if (!_dropdownForm.Visible) {
                     ChangeState();
                 }
@@ -372,12 +372,9 @@ namespace Zalteno.Controls
         }
 
         private Size CalcDropdownFormSize() {
-            int width = 0;
-            int height = 0;
+            int width = Width;
 
-            width = Width;
-
-            height = Items.Count > _maxDropDownItem ? (ItemHeight * _maxDropDownItem) : (Items.Count * ItemHeight);
+            int height = Items.Count > _maxDropDownItem ? (ItemHeight * _maxDropDownItem) : (Items.Count * ItemHeight);
             height += _dropdownForm.Padding.Vertical;
 
             return new Size(width, height);
