@@ -117,14 +117,14 @@ namespace Zalteno.Controls
             if (toolStrip is ToolStripDropDown)
             {
                 bool drawLogo = NeedDrawLogo(toolStrip);
-                bool rightToleft = toolStrip.RightToLeft == RightToLeft.Yes;
+                bool rightToLeft = toolStrip.RightToLeft == RightToLeft.Yes;
                 Rectangle imageBounds = bounds;
                 imageBounds.Width = OffsetMargin;
                 if (drawLogo)
                 {
                     Rectangle logoBounds = bounds;
                     logoBounds.Width = OffsetMargin;
-                    if (rightToleft)
+                    if (rightToLeft)
                     {
                         logoBounds.X -= 2;
                         imageBounds.X = logoBounds.X - OffsetMargin;
@@ -179,7 +179,7 @@ namespace Zalteno.Controls
                 }
                 else
                 {
-                    if (rightToleft)
+                    if (rightToLeft)
                     {
                         imageBounds.X -= 3;//菜单右边的图片少了3个像素位置.
                     }
@@ -197,7 +197,7 @@ namespace Zalteno.Controls
                 }
                 //边线长度.
                 Point p1, p2;
-                if (rightToleft)
+                if (rightToLeft)
                 {
                     p1 = new Point(imageBounds.X, imageBounds.Y);
                     p2 = new Point(imageBounds.X, imageBounds.Bottom);
@@ -303,7 +303,7 @@ namespace Zalteno.Controls
                 if (item.Selected)
                 {
                     //鼠标移上去时的样子.
-                    RenderHelper.RenderBackgroundInternal(g, bounds, ColorTable.BackHover, ColorTable.FormBorder, ColorTable.FormInnerBorder, RoundStyle.All, true, false, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
+                    RenderHelper.RenderBackgroundInternal(g, bounds, ColorTable.BackHover, ColorTable.FormBorder, ColorTable.FormInnerBorder, RoundStyle.All, true, false, LinearGradientMode.Vertical);
                 }
                 else
                 {
@@ -347,7 +347,7 @@ namespace Zalteno.Controls
                 {
                     rt.X += logoOffsetMargin + 2;
                 }
-                using (InterpolationModeGraphics mode = new InterpolationModeGraphics(g))
+                using (new InterpolationModeGraphics(g))
                 {
                     ToolStripItemImageRenderEventArgs args = new ToolStripItemImageRenderEventArgs(g, e.Item, e.Image, rt);
                     base.OnRenderItemImage(args);
@@ -427,8 +427,7 @@ namespace Zalteno.Controls
                         using (PathGradientBrush brush = new PathGradientBrush(path))
                         {
                             brush.CenterColor = ColorTable.DropDownImageBack;
-                            PathGradientBrush pgb = brush;
-                            pgb.SurroundColors = new Color[] { ColorTable.BackPressed };
+                            brush.SurroundColors = new Color[] { ColorTable.BackPressed };
                             Blend blend = new Blend();
                             blend.Positions = new float[] { 0f, 0.3f, 1f };
                             blend.Factors = new float[] { 0f, 0.5f, 1f };
@@ -1093,8 +1092,7 @@ namespace Zalteno.Controls
         internal bool NeedDrawLogo(ToolStrip toolStrip)
         {
             ToolStripDropDown dropDown = toolStrip as ToolStripDropDown;
-            bool needLogo = (dropDown.OwnerItem != null && dropDown.OwnerItem.Owner is MenuStrip) || toolStrip is ContextMenuStrip;
-            return needLogo;
+            return (dropDown.OwnerItem != null && dropDown.OwnerItem.Owner is MenuStrip) || toolStrip is ContextMenuStrip;
         }
         #endregion
 
@@ -1295,7 +1293,7 @@ namespace Zalteno.Controls
             Graphics g = e.Graphics;
             Rectangle clip = e.ClipRectangle;
             SkinForm form = control.Parent as SkinForm;
-            bool actived = form.Actived;
+            bool active = form.Actived;
             switch (control.GetType().Name)
             {
                 default:
@@ -1367,11 +1365,7 @@ namespace Zalteno.Controls
                     break;
                 case "FormWndlessLabel":
                     FormWndlessLabel label = control as FormWndlessLabel;
-                    TextRenderEventArgs args1 = new TextRenderEventArgs(g, label.Text, ColorTable.Fore, label.Font, TextFormatHelper.GetTextFormat(label.TextAlign), clip);
-                    using (args1)
-                    {
-                        RenderHelper.RenderGlowText(g, clip, label.Text, label.Font, ColorTable.Fore, TextFormatHelper.GetStringFormat(label.TextAlign), ColorTable.BackNormal, 6);
-                    }
+                    RenderHelper.RenderGlowText(g, clip, label.Text, label.Font, ColorTable.Fore, TextFormatHelper.GetStringFormat(label.TextAlign), ColorTable.BackNormal, 6);
                     break;
                 case "FormWndlessLinkLabel":
                     FormWndlessLinkLabel linkLabel = control as FormWndlessLinkLabel;
@@ -1399,16 +1393,16 @@ namespace Zalteno.Controls
                     switch (boxButton.BoxStyle)
                     {
                         case ControlBoxStyle.Minimize:
-                            RenderMinimizeBox(g, clip, state, actived);
+                            RenderMinimizeBox(g, clip, state, active);
                             break;
                         case ControlBoxStyle.Maximize:
-                            RenderMaximizeBox(g, clip, state, actived, false);
+                            RenderMaximizeBox(g, clip, state, active, false);
                             break;
                         case ControlBoxStyle.Restore:
-                            RenderMaximizeBox(g, clip, state, actived, true);
+                            RenderMaximizeBox(g, clip, state, active, true);
                             break;
                         case ControlBoxStyle.Close:
-                            RenderCloseBox(g, clip, state, actived);
+                            RenderCloseBox(g, clip, state, active);
                             break;
                         case ControlBoxStyle.ColorSelect:
                             RenderColorSelectBox(g, clip);
@@ -1430,11 +1424,11 @@ namespace Zalteno.Controls
                     {
                         return;
                     }
-                    RenderHelpBox(g, clip, helpButton.Text, helpButton.Font, helpButton.ControlState, actived);
+                    RenderHelpBox(g, clip, helpButton.Text, helpButton.Font, helpButton.ControlState, active);
                     break;
                 case "FormWndlessLinkStringLabel":
                     FormWndlessLinkStringLabel linkStringLabel = control as FormWndlessLinkStringLabel;
-                    Font font1 = linkStringLabel.Font;
+                    Font textFont = linkStringLabel.Font;
                     Font linkFont = linkStringLabel.LinkFont;
                     TextFormatFlags flags = TextFormatFlags.VerticalCenter | TextFormatFlags.WordEllipsis;
                     foreach (Zalteno.Controls.Core.LinkStringInfo info in linkStringLabel.LinkString.LinkStringInfos)
@@ -1457,7 +1451,7 @@ namespace Zalteno.Controls
                             }
                             else
                             {
-                                OnRenderText(new TextRenderEventArgs(g, info.Text, ColorTable.Fore, font1, flags, rect));
+                                OnRenderText(new TextRenderEventArgs(g, info.Text, ColorTable.Fore, textFont, flags, rect));
                             }
                         }
                     }
@@ -1576,8 +1570,7 @@ namespace Zalteno.Controls
 
             Point pt = new Point(textRect.Left + textRect.Width / 2, textRect.Top + textRect.Height / 2);
 
-            Point[] points = null;
-            points = new Point[] { new Point(pt.X - 5, pt.Y), new Point(pt.X + 5, pt.Y), new Point(pt.X, pt.Y + 5) };
+            Point[] points = new Point[] { new Point(pt.X - 5, pt.Y), new Point(pt.X + 5, pt.Y), new Point(pt.X, pt.Y + 5) };
 
             using (new SmoothingModeGraphics(g))
             {
@@ -1714,7 +1707,7 @@ namespace Zalteno.Controls
             {
                 rect.Inflate(1, 0);
             }
-            using (SmoothingModeGraphics mode = new SmoothingModeGraphics(g))
+            using (new SmoothingModeGraphics(g))
             {
                 switch (trackBar.TrackBarStyle)
                 {
@@ -1750,22 +1743,22 @@ namespace Zalteno.Controls
             Rectangle rect = e.TrackRect;
             TrackBarEx trackBar = e.TrackBar;
             bool horizontal = trackBar.Orientation == Orientation.Horizontal;
-            int beginButtom = 0;//开始边.
-            int endButtom = 0;//结束边.
+            int beginEdge = 0;//开始边.
+            int endEdge = 0;//结束边.
             bool both = trackBar.TickStyle == TickStyle.Both;
             if (horizontal)
             {
                 switch (trackBar.TickStyle)
                 {
                     case TickStyle.TopLeft:
-                        beginButtom = rect.Top - 15;
+                        beginEdge = rect.Top - 15;
                         break;
                     case TickStyle.BottomRight:
-                        beginButtom = rect.Bottom + 13;
+                        beginEdge = rect.Bottom + 13;
                         break;
                     case TickStyle.Both:
-                        beginButtom = rect.Top - 15;
-                        endButtom = rect.Bottom + 13;
+                        beginEdge = rect.Top - 15;
+                        endEdge = rect.Bottom + 13;
                         break;
                 }
             }
@@ -1774,14 +1767,14 @@ namespace Zalteno.Controls
                 switch (trackBar.TickStyle)
                 {
                     case TickStyle.TopLeft:
-                        beginButtom = rect.Left - 15;
+                        beginEdge = rect.Left - 15;
                         break;
                     case TickStyle.BottomRight:
-                        beginButtom = rect.Right + 13;
+                        beginEdge = rect.Right + 13;
                         break;
                     case TickStyle.Both:
-                        beginButtom = rect.Left - 15;
-                        endButtom = rect.Right + 13;
+                        beginEdge = rect.Left - 15;
+                        endEdge = rect.Right + 13;
                         break;
                 }
             }
@@ -1792,12 +1785,12 @@ namespace Zalteno.Controls
                 foreach (float n in e.TickPosList)
                 {
                     int x = (int)n;
-                    g.DrawLine(innerPen, new Point(x, beginButtom), new Point(x, beginButtom + 2));
-                    g.DrawLine(outerPen, new Point(x + 1, beginButtom), new Point(x + 1, beginButtom + 2));
+                    g.DrawLine(innerPen, new Point(x, beginEdge), new Point(x, beginEdge + 2));
+                    g.DrawLine(outerPen, new Point(x + 1, beginEdge), new Point(x + 1, beginEdge + 2));
                     if (both)
                     {
-                        g.DrawLine(innerPen, new Point(x, endButtom), new Point(x, endButtom + 2));
-                        g.DrawLine(outerPen, new Point(x + 1, endButtom), new Point(x + 1, endButtom + 2));
+                        g.DrawLine(innerPen, new Point(x, endEdge), new Point(x, endEdge + 2));
+                        g.DrawLine(outerPen, new Point(x + 1, endEdge), new Point(x + 1, endEdge + 2));
                     }
                 }
             }
@@ -1806,12 +1799,12 @@ namespace Zalteno.Controls
                 foreach (float n in e.TickPosList)
                 {
                     int y = (int)n;
-                    g.DrawLine(innerPen, new Point(beginButtom + 2, y), new Point(beginButtom, y));
-                    g.DrawLine(outerPen, new Point(beginButtom, y + 1), new Point(beginButtom + 2, y + 1));
+                    g.DrawLine(innerPen, new Point(beginEdge + 2, y), new Point(beginEdge, y));
+                    g.DrawLine(outerPen, new Point(beginEdge, y + 1), new Point(beginEdge + 2, y + 1));
                     if (both)
                     {
-                        g.DrawLine(innerPen, new Point(endButtom + 2, y), new Point(endButtom, y));
-                        g.DrawLine(outerPen, new Point(endButtom, y + 1), new Point(endButtom + 2, y + 1));
+                        g.DrawLine(innerPen, new Point(endEdge + 2, y), new Point(endEdge, y));
+                        g.DrawLine(outerPen, new Point(endEdge, y + 1), new Point(endEdge + 2, y + 1));
                     }
                 }
             }
@@ -1833,7 +1826,7 @@ namespace Zalteno.Controls
             Color end = Color.FromArgb(180, ColorTable.BackNormal);
             Color border = ColorTable.Border;
             bool horizontal = trackBar.Orientation == Orientation.Horizontal;
-            float mode = horizontal ? 90 : 0;
+            float angle = horizontal ? 90 : 0;
 
             #region 设置皮肤颜色.
             switch (state)
@@ -1847,22 +1840,22 @@ namespace Zalteno.Controls
             switch (trackBar.TrackBarStyle)
             {
                 case TrackBarStyle.Media:
-                    DrawMediaThumb(g, thumbRect, begin, end, border, mode, horizontal, trackBar.TickStyle);
+                    DrawMediaThumb(g, thumbRect, begin, end, border, angle, horizontal, trackBar.TickStyle);
                     break;
                 default:
-                    DrawDefaultThunm(g, thumbRect, begin, end, border, mode, trackBar.Orientation, trackBar.TickStyle);
+                    DrawDefaultThumb(g, thumbRect, begin, end, border, angle, trackBar.Orientation, trackBar.TickStyle);
                     break;
             }
         }
 
         private void DrawDefaultTrack(Graphics g, Rectangle rect, bool horizontal)
         {
-            float mode = horizontal ? 0.0F : 270F;
+            float angle = horizontal ? 0.0F : 270F;
 
             #region 绘背景.
             using (GraphicsPath path = GraphicsPathHelper.CreatePath(rect, 4, RoundStyle.All, true))
             {
-                using (LinearGradientBrush brush = new LinearGradientBrush(rect, ColorTable.BackNormal, ColorTable.BackHover, mode))
+                using (LinearGradientBrush brush = new LinearGradientBrush(rect, ColorTable.BackNormal, ColorTable.BackHover, angle))
                 {
                     g.FillPath(brush, path);
                 }
@@ -1955,7 +1948,7 @@ namespace Zalteno.Controls
                     width = rect.Width - 4;
                     for (int x = 0; x < width; x++)
                     {
-                        hsl.Hue = (int)(360 * x / width);
+                        hsl.Hue = 360 * x / width;
                         pen.Color = hsl.Color;
                         g.DrawLine(pen, beginX + x, y, beginX + x, stop);
                     }
@@ -2047,7 +2040,7 @@ namespace Zalteno.Controls
 
         private void DrawOpacityTrack(Graphics g, Rectangle rect, bool horizontal)
         {
-            float mode = horizontal ? 0.0F : 270F;
+            float angle = horizontal ? 0.0F : 270F;
             using (GraphicsPath path = GraphicsPathHelper.CreatePath(rect, 4, RoundStyle.All, true))
             {
                 g.FillPath(Brushes.White, path);
@@ -2061,7 +2054,7 @@ namespace Zalteno.Controls
             g.DrawLines(Pens.Silver, points.ToArray());
             using (GraphicsPath path = GraphicsPathHelper.CreatePath(rect, 4, RoundStyle.All, true))
             {
-                using (LinearGradientBrush brush = new LinearGradientBrush(rect, ColorTable.Base, Color.Transparent, mode))
+                using (LinearGradientBrush brush = new LinearGradientBrush(rect, ColorTable.Base, Color.Transparent, angle))
                 {
                     g.FillPath(brush, path);
                 }
@@ -2070,17 +2063,17 @@ namespace Zalteno.Controls
 
         private List<Point> GetPoints(Rectangle rect, int space, bool horizontal)
         {
-            int x = horizontal ? (rect.Width - 4) / space : (rect.Height - 4) / space;
-            List<Point> points = new List<Point>(x + 1);
+            int count = horizontal ? (rect.Width - 4) / space : (rect.Height - 4) / space;
+            List<Point> points = new List<Point>(count + 1);
             if (horizontal)
             {
                 rect.X += 2;
                 rect.Width -= 4;
                 rect.Height -= 1;
-                for (int i = 0; i <= x; i += 2)
+                for (int i = 0; i <= count; i += 2)
                 {
                     points.Add(new Point(rect.X + i * space, rect.Bottom));
-                    if (i + 1 <= x)
+                    if (i + 1 <= count)
                     {
                         points.Add(new Point(rect.X + (i + 1) * space, rect.Y));
                     }
@@ -2091,10 +2084,10 @@ namespace Zalteno.Controls
                 rect.Y += 2;
                 rect.Height -= 4;
                 rect.Width -= 1;
-                for (int i = 0; i <= x; i += 2)
+                for (int i = 0; i <= count; i += 2)
                 {
                     points.Add(new Point(rect.X, rect.Y + i * space));
-                    if (i + 1 <= x)
+                    if (i + 1 <= count)
                     {
                         points.Add(new Point(rect.Right, rect.Y + (i + 1) * space));
                     }
@@ -2105,7 +2098,7 @@ namespace Zalteno.Controls
 
         private void DrawMediaTrack(Graphics g, Rectangle trackRect, Rectangle thumbRect, bool horizontal)
         {
-            float mode = horizontal ? 90f : 0f;
+            float angle = horizontal ? 90f : 0f;
             Color begin = ColorManager.ColorHelper.GetGray(ColorTable.BackHover);
             Color end = ColorManager.ColorHelper.GetGray(ColorTable.BackPressed);
             Rectangle fillRect = trackRect;
@@ -2131,14 +2124,14 @@ namespace Zalteno.Controls
                     Positions = new float[] { 0F, 0.5F, 1F },
                     Factors = new float[] { 1F, 0F, 1F }
                 };
-                using (LinearGradientBrush brush = new LinearGradientBrush(trackRect, begin, end, mode))
+                using (LinearGradientBrush brush = new LinearGradientBrush(trackRect, begin, end, angle))
                 {
                     brush.Blend = blend;
                     g.FillPath(brush, path);
                 }
                 using (GraphicsPath fillPath = GraphicsPathHelper.CreatePath(fillRect, 4, RoundStyle.All, true))
                 {
-                    using (LinearGradientBrush brush = new LinearGradientBrush(fillRect, ColorTable.BackHover, ColorTable.BackPressed, mode))
+                    using (LinearGradientBrush brush = new LinearGradientBrush(fillRect, ColorTable.BackHover, ColorTable.BackPressed, angle))
                     {
                         brush.Blend = blend;
                         g.FillPath(brush, fillPath);
@@ -2152,7 +2145,7 @@ namespace Zalteno.Controls
             #endregion
         }
 
-        private void DrawMediaThumb(Graphics g, Rectangle thumbRect, Color begin, Color end, Color border, float mode, bool horizontal, TickStyle tickStyle)
+        private void DrawMediaThumb(Graphics g, Rectangle thumbRect, Color begin, Color end, Color border, float angle, bool horizontal, TickStyle tickStyle)
         {
             int l = 0, t = 0, w = 0, h = 0;
             switch (tickStyle)
@@ -2186,7 +2179,7 @@ namespace Zalteno.Controls
             {
                 using (new SmoothingModeGraphics(g))
                 {
-                    using (LinearGradientBrush brush = new LinearGradientBrush(thumbRect, begin, end, mode))
+                    using (LinearGradientBrush brush = new LinearGradientBrush(thumbRect, begin, end, angle))
                     {
                         Blend blend = new Blend()
                         {
@@ -2205,7 +2198,7 @@ namespace Zalteno.Controls
             #endregion
         }
 
-        private void DrawDefaultThunm(Graphics g, Rectangle thumbRect, Color begin, Color end, Color border, float mode, Orientation orientation, TickStyle tickStyle)
+        private void DrawDefaultThumb(Graphics g, Rectangle thumbRect, Color begin, Color end, Color border, float angle, Orientation orientation, TickStyle tickStyle)
         {
             ThumbArrowDirection thumbArrowDirection = ThumbArrowDirection.None;
             switch (orientation)
@@ -2247,7 +2240,7 @@ namespace Zalteno.Controls
                 using (GraphicsPath path = GraphicsPathHelper.CreateTrackBarThumbPath(thumbRect, thumbArrowDirection))
                 {
                     //绘背背景...
-                    using (LinearGradientBrush brush = new LinearGradientBrush(thumbRect, begin, end, mode))
+                    using (LinearGradientBrush brush = new LinearGradientBrush(thumbRect, begin, end, angle))
                     {
                         Blend blend = new Blend()
                         {
@@ -2373,7 +2366,7 @@ namespace Zalteno.Controls
             bool hover = (e.SplitButtonState == ControlState.Hover) || (e.ButtonState == ControlState.Hover);
             bool pressed = (e.SplitButtonState == ControlState.Pressed) || (e.ButtonState == ControlState.Pressed);
 
-            bool noneFlat = button.FlatStyle == FlatStyle.Flat || button.FlatStyle == FlatStyle.Popup;
+            bool flat = button.FlatStyle == FlatStyle.Flat || button.FlatStyle == FlatStyle.Popup;
             Color baseColor = ColorTable.Base;
             Color borderColor = button.Enabled ? ColorTable.Border : SystemColors.ControlDarkDark;
             if (button.Enabled)
@@ -2395,7 +2388,7 @@ namespace Zalteno.Controls
             #region 绘背景.
             using (GraphicsPath borderPath = GraphicsPathHelper.CreatePath(clip, button.Radius, button.RoundStyle, true))
             {
-                if ((!noneFlat) || hover || pressed)
+                if ((!flat) || hover || pressed)
                 {
                     using (LinearGradientBrush brush = new LinearGradientBrush(clip, baseColor, Color.White, LinearGradientMode.Vertical))
                     {
@@ -2591,24 +2584,24 @@ namespace Zalteno.Controls
         /// 计算按钮的矩形范围.
         /// </summary>
         /// <param name="collapseRect"></param>
-        /// <param name="DefaultArrowWidth"></param>
+        /// <param name="arrowWidth"></param>
         /// <param name="arrowRect"></param>
         /// <param name="topLeftRect"></param>
         /// <param name="bottomRightRect"></param>
-        private void CalculateRect(Rectangle collapseRect, Orientation orientation, int DefaultArrowWidth, out Rectangle arrowRect, out Rectangle topLeftRect, out Rectangle bottomRightRect)
+        private void CalculateRect(Rectangle collapseRect, Orientation orientation, int arrowWidth, out Rectangle arrowRect, out Rectangle topLeftRect, out Rectangle bottomRightRect)
         {
             int c;
             if (orientation == Orientation.Horizontal)
             {
-                c = (collapseRect.Width - DefaultArrowWidth) / 2;
-                arrowRect = new Rectangle(collapseRect.X + c, collapseRect.Y, DefaultArrowWidth, collapseRect.Height);
+                c = (collapseRect.Width - arrowWidth) / 2;
+                arrowRect = new Rectangle(collapseRect.X + c, collapseRect.Y, arrowWidth, collapseRect.Height);
                 topLeftRect = new Rectangle(collapseRect.X, collapseRect.Y + 1, c, collapseRect.Height - 2);
                 bottomRightRect = new Rectangle(arrowRect.Right, collapseRect.Y + 1, c, collapseRect.Height - 2);
             }
             else
             {
-                c = (collapseRect.Height - DefaultArrowWidth) / 2;
-                arrowRect = new Rectangle(collapseRect.X, collapseRect.Y + c, collapseRect.Width, DefaultArrowWidth);
+                c = (collapseRect.Height - arrowWidth) / 2;
+                arrowRect = new Rectangle(collapseRect.X, collapseRect.Y + c, collapseRect.Width, arrowWidth);
                 topLeftRect = new Rectangle(collapseRect.X + 1, collapseRect.Y, collapseRect.Width - 2, c);
                 bottomRightRect = new Rectangle(collapseRect.X + 1, arrowRect.Bottom, collapseRect.Width - 2, c);
             }
@@ -2658,7 +2651,7 @@ namespace Zalteno.Controls
             }
             using (new SmoothingModeGraphics(g))
             {
-                ControlPaintEx.DrawScrollBarArraw(g, arrowRect, end, begin, borderColor, innerBorderColor, arrowColor, e.Orientation, arrowDirection, pressed);
+                ControlPaintEx.DrawScrollBarArrow(g, arrowRect, end, begin, borderColor, innerBorderColor, arrowColor, e.Orientation, arrowDirection, pressed);
             }
         }
 
@@ -3001,7 +2994,7 @@ namespace Zalteno.Controls
             Rectangle clip = tabControl.ClientRectangle;
             Point mousePoint = tabControl.PointToClient(Control.MousePosition);
             bool drawCloseButton = tabControl.DrawCloseButton;
-            using (SmoothingModeGraphics mode = new SmoothingModeGraphics(g))
+            using (new SmoothingModeGraphics(g))
             {
                 for (int i = 0; i < tabControl.TabCount; i++)
                 {

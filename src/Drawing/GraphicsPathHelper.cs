@@ -20,8 +20,8 @@ namespace Zalteno.Controls.Drawing
             {
                 return false;
             }
-            float srcWidth = path.PathData.Points[0].X;
-            float srcHeight = path.PathData.Points[0].Y;
+            float maxX = path.PathData.Points[0].X;
+            float maxY = path.PathData.Points[0].Y;
             float minX = path.PathData.Points[0].X;
             float minY = path.PathData.Points[0].Y;
             int count = path.PathData.Points.Length;
@@ -36,13 +36,13 @@ namespace Zalteno.Controls.Drawing
                 {
                     minY = pointfArray[i].Y;
                 }
-                if (pointfArray[i].X > srcWidth)
+                if (pointfArray[i].X > maxX)
                 {
-                    srcWidth = pointfArray[i].X;
+                    maxX = pointfArray[i].X;
                 }
-                if (pointfArray[i].Y > srcHeight)
+                if (pointfArray[i].Y > maxY)
                 {
-                    srcHeight = pointfArray[i].Y;
+                    maxY = pointfArray[i].Y;
                 }
             }
             if (minX < 0f)
@@ -61,9 +61,8 @@ namespace Zalteno.Controls.Drawing
             {
                 minY = 0f;
             }
-            bool flag = ConvertToPixels(
-                graphics, (minX + srcWidth) - pixelsWidth, (minY + srcHeight) - pixelsHeight, ref pixelsWidth, ref pixelsHeight);
-            return flag;
+            return ConvertToPixels(
+                graphics, (minX + maxX) - pixelsWidth, (minY + maxY) - pixelsHeight, ref pixelsWidth, ref pixelsHeight);
         }
 
         /// <summary>
@@ -76,8 +75,8 @@ namespace Zalteno.Controls.Drawing
             {
                 return false;
             }
-            float srcWidth = path.PathData.Points[0].X;
-            float srcHeight = path.PathData.Points[0].Y;
+            float maxX = path.PathData.Points[0].X;
+            float maxY = path.PathData.Points[0].Y;
             float minX = path.PathData.Points[0].X;
             float minY = path.PathData.Points[0].Y;
             int count = path.PathData.Points.Length;
@@ -92,18 +91,17 @@ namespace Zalteno.Controls.Drawing
                 {
                     minY = pointfArray[i].Y;
                 }
-                if (pointfArray[i].X > srcWidth)
+                if (pointfArray[i].X > maxX)
                 {
-                    srcWidth = pointfArray[i].X;
+                    maxX = pointfArray[i].X;
                 }
-                if (pointfArray[i].Y > srcHeight)
+                if (pointfArray[i].Y > maxY)
                 {
-                    srcHeight = pointfArray[i].Y;
+                    maxY = pointfArray[i].Y;
                 }
             }
-            bool flag = ConvertToPixels(
-                graphics, ((minX + srcWidth) - pixelsWidth), ((minY + srcHeight) - pixelsHeight), ref pixelsWidth, ref pixelsHeight);
-            return flag;
+            return ConvertToPixels(
+                graphics, ((minX + maxX) - pixelsWidth), ((minY + maxY) - pixelsHeight), ref pixelsWidth, ref pixelsHeight);
         }
 
         public static bool ConvertToPixels(

@@ -181,12 +181,12 @@ namespace Zalteno.Controls.Drawing
 
         private void DrawString(Graphics graphics, GraphicsPath path)
         {
-            using (Pen outlinePenWhole = new Pen(_outlineColor2, (float)_thickness))
+            using (Pen outlinePenWhole = new Pen(_outlineColor2, _thickness))
             {
                 outlinePenWhole.LineJoin = LineJoin.Round;
                 graphics.DrawPath(outlinePenWhole, path);
                 outlinePenWhole.Color = _outlineColor1;
-                outlinePenWhole.Width = (float)_thickness1;
+                outlinePenWhole.Width = _thickness1;
                 graphics.DrawPath(outlinePenWhole, path);
             }
             if (_isDrawColorText)

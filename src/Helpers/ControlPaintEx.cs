@@ -73,7 +73,7 @@ namespace Zalteno.Controls
         /// <summary>
         /// 绘滚动条箭头按钮: 圆角渐变底(按下时颜色反转)、边框与 foreColor 箭头.
         /// </summary>
-        internal static void DrawScrollBarArraw(Graphics g, Rectangle rect, Color baseColor, Color backColor,
+        internal static void DrawScrollBarArrow(Graphics g, Rectangle rect, Color baseColor, Color backColor,
             Color borderColor, Color innerBorderColor, Color foreColor, Orientation orientation,
             ArrowDirection arrowDirection, bool pressed)
         {
@@ -122,13 +122,13 @@ namespace Zalteno.Controls
         }
 
         /// <summary>
-        /// 绘从 dockColor 到 baseColor 按 blend 渐变的矩形, 可选边框与内边框.
+        /// 绘从 beginColor 到 baseColor 按 blend 渐变的矩形, 可选边框与内边框.
         /// </summary>
-        internal static void DrawGradientRect(Graphics g, Rectangle rect, Color dockColor, Color baseColor,
+        internal static void DrawGradientRect(Graphics g, Rectangle rect, Color beginColor, Color baseColor,
             Color borderColor, Color innerBorderColor, Blend blend, LinearGradientMode mode, bool drawBorder,
             bool drawInnerBorder)
         {
-            DrawGradient(g, rect, dockColor, baseColor, borderColor, innerBorderColor, blend, mode, 0, RoundStyle.None, drawBorder, drawInnerBorder);
+            DrawGradient(g, rect, beginColor, baseColor, borderColor, innerBorderColor, blend, mode, 0, RoundStyle.None, drawBorder, drawInnerBorder);
         }
 
         #endregion
