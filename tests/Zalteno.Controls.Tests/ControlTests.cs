@@ -147,7 +147,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 13: the renderer paints the border (also multiline with no vertical scroll bar); the back colour follows ReadOnly/Enabled; the tip shows only while the
+        // The renderer paints the border (also multiline with no vertical scroll bar); the back colour follows ReadOnly/Enabled; the tip shows only while the
         // box is empty and unfocused (it is drawn on the window, so it is read from the screen).
         [Fact]
         public void WatermarkTextBox_BorderBackColoursAndTip()
@@ -190,7 +190,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 14: a ListItem is painted by the renderer with its hover look; rule: a click selects it and it stays selected.
+        // A ListItem is painted by the renderer with its hover look; a click selects it and it stays selected.
         [Fact]
         public void ListItem_HoverLook_ClickSelects()
         {
@@ -210,7 +210,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 15: LineControl draws a one-pixel line across its middle.
+        // LineControl draws a one-pixel line across its middle.
         [Fact]
         public void LineControl_DrawsMiddleLine()
         {
@@ -222,7 +222,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 16: a plain ButtonEx paints its whole face as the button part, with the renderer's border.
+        // A plain ButtonEx paints its whole face as the button part, with the renderer's border.
         [Fact]
         public void ButtonEx_PaintsThroughRenderer()
         {
@@ -237,7 +237,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Rule: with SplitButton the part under the mouse gets the hover or pressed state, the other stays normal.
+        // With SplitButton the part under the mouse gets the hover or pressed state, the other stays normal.
         [Theory]
         [InlineData(DockStyle.Right, 110, 15, 20, 15)]
         [InlineData(DockStyle.Left, 5, 15, 60, 15)]
@@ -272,7 +272,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 17: the renderer paints the tabs; a click on a tab's close box removes that tab; elsewhere, or without DrawCloseButton, nothing goes.
+        // The renderer paints the tabs; a click on a tab's close box removes that tab; elsewhere, or without DrawCloseButton, nothing goes.
         [Fact]
         public void TabControlEx_PaintedByRenderer_CloseBoxClickRemovesThatTab()
         {
@@ -314,7 +314,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 18: DataGridViewEx takes its colours from the renderer (again when it changes) and the renderer paints its header cells.
+        // DataGridViewEx takes its colours from the renderer (again when it changes) and the renderer paints its header cells.
         [Fact]
         public void DataGridViewEx_ColoursAndHeaderCells()
         {
@@ -337,7 +337,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 19: a collapse button is painted centred on the splitter, with a hover state; a click on it collapses
+        // A collapse button is painted centred on the splitter, with a hover state; a click on it collapses
         // the first panel (splitter kept, arrow reversed), a second click restores it.
         [Fact]
         public void SplitContainerEx_ButtonCollapsesAndRestores()
@@ -375,7 +375,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 20: PanelBase paints the renderer's background, then its rounded border.
+        // PanelBase paints the renderer's background, then its rounded border.
         [Fact]
         public void PanelBase_BackgroundThenRoundBorder()
         {
@@ -391,7 +391,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 21: SeparatorLineControl draws the renderer's separator line across its middle.
+        // SeparatorLineControl draws the renderer's separator line across its middle.
         [Fact]
         public void SeparatorLineControl_DrawsSeparator()
         {
@@ -404,7 +404,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 22: a form with a TrackBarEx shows and paints without an exception (the native track bar gives no channel rectangle here).
+        // A form with a TrackBarEx shows and paints without an exception (the native track bar gives no channel rectangle here).
         [Fact]
         public void TrackBarEx_ShowsAndPaintsOnForm()
         {
@@ -426,7 +426,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 4 for TrackBarEx: the renderer draws the track, ticks and thumb for every TrackBarStyle.
+        // TrackBarEx: the renderer draws the track, ticks and thumb for every TrackBarStyle.
         [Fact]
         public void TrackBarEx_RendererDrawsTrackTicksAndThumb()
         {
@@ -451,7 +451,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 4 for the scroll bar skin: the renderer draws the arrow, thumb, track and sizer; pressed, hover (the Highlight that InnerScrollBarManager passes) and disabled look different.
+        // Scroll bar skin: the renderer draws the arrow, thumb, track and sizer; pressed, hover (the Highlight that InnerScrollBarManager passes) and disabled look different.
         [Fact]
         public void ScrollBar_RendererDrawsEachPart()
         {

@@ -68,7 +68,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 8: the button opens the list just under the combo, as wide as it; a click on an item fills the editor,
+        // The button opens the list just under the combo, as wide as it; a click on an item fills the editor,
         // raises SelectedIndexChanged once and closes the list; the next click on the button opens it again.
         [Fact]
         public void UrlComboBox_ItemClick_FillsEditorRaisesOnceAndCloses()
@@ -100,7 +100,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 9: the list shows at most MaxDropDownItem rows; Escape closes it; Down moves the selection; the wheel moves it while closed.
+        // The list shows at most MaxDropDownItem rows; Escape closes it; Down moves the selection; the wheel moves it while closed.
         [Fact]
         public void CustomComboBox_EscapeCloses_KeysAndWheelMoveSelection()
         {
@@ -139,7 +139,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 11: a click opens the sizes; a click on one sets Text, raises FontSizeSelected and hides
+        // A click opens the sizes; a click on one sets Text, raises FontSizeSelected and hides
         // the list; a mouse button going down outside hides it; the popup also shows at a screen point with no owner form.
         [Fact]
         public void FontSizePicker_SelectsSize_AndHidesOnClickOutside()
@@ -204,7 +204,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 12: a PopupFormEx closes on Escape through ProcessKeyDown; HookPopup closes it when a
+        // A PopupFormEx closes on Escape through ProcessKeyDown; HookPopup closes it when a
         // mouse button goes down outside the control and its popup, not inside them.
         [Fact]
         public void PopupFormEx_EscapeCloses_HookPopupClosesOnClickOutside()
@@ -237,7 +237,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Jobs 3, 8, 9: a new renderer repaints both combos (their RendererChanged handlers are subscribed).
+        // A new renderer repaints both combos (their RendererChanged handlers are subscribed).
         [Fact]
         public void Combos_RepaintWithNewRenderer()
         {
@@ -258,7 +258,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Rules of both combos: typing an item's text (any case, or exactly) selects it, other text clears it; PageUp/PageDown
+        // In both combos, typing an item's text (any case, or exactly) selects it, other text clears it; PageUp/PageDown
         // move by MaxDropDownItem - 1 and, like Up/Down, stop at the ends; SelectedIndex out of range throws.
         [Fact]
         public void Selection_ByTypedTextAndKeys_OutOfRangeThrows()
@@ -296,7 +296,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 10: the renderer paints the items: rows alternate RowBackColor1 / RowBackColor2, the selected row is highlighted.
+        // The renderer paints the items: rows alternate RowBackColor1 / RowBackColor2, the selected row is highlighted.
         [Fact]
         public void ListBoxEx_RowsAlternateColours_SelectedRowHighlighted()
         {

@@ -12,7 +12,7 @@ namespace Zalteno.Controls.Tests
 {
     public class RendererTests
     {
-        // Job 1: a ToolStrip painted by ColorRenderer takes its background from the colour table
+        // A ToolStrip painted by ColorRenderer takes its background from the colour table
         // and shows the dotted grip (SetPixel through the native stand-in).
         [Fact]
         public void ToolStripSkin_DrawsTableBackgroundAndGripDots()
@@ -44,7 +44,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 2: the base colour gives the palette; it stays readable (dark text, light fills, darker borders).
+        // The base colour gives the palette; it stays readable (dark text, light fills, darker borders).
         [Fact]
         public void BaseColour_ChangesPalette_AndKeepsItReadable()
         {
@@ -83,7 +83,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 3: setting the renderer raises RendererChanged and skinned forms take the new colours.
+        // Setting the renderer raises RendererChanged and skinned forms take the new colours.
         [Fact]
         public void SettingRenderer_RaisesRendererChanged_AndReskinsForms()
         {
@@ -121,7 +121,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 4: renderer parts that no control here paints, called directly on one canvas: the tool tip,
+        // Renderer parts that no control here paints, called directly on one canvas: the tool tip,
         // the tab up-down buttons (the one under the mouse lit), an image with a keyed-out colour, PopupFormEx.DrawBorder.
         [Fact]
         public void DirectRendererCalls_PaintTheirParts()
@@ -218,7 +218,7 @@ namespace Zalteno.Controls.Tests
             Assert.Equal(Color.FromArgb(128, 128, 128).ToArgb(), hsl.Color.ToArgb());
         }
 
-        // Job 24: both text strategies draw (an extrusion along one axis too), and the outline widens the measured size.
+        // Both text strategies draw (an extrusion along one axis too), and the outline widens the measured size.
         [Fact]
         public void TextStrategies_DrawAndMeasure()
         {
@@ -262,7 +262,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 25: LinkString splits links and plain runs and lays them out left to right.
+        // LinkString splits links and plain runs and lays them out left to right.
         [Fact]
         public void LinkString_SplitsRunsAndLaysThemOut()
         {
@@ -306,7 +306,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 26: alignment to TextFormatFlags and StringFormat.
+        // Alignment to TextFormatFlags and StringFormat.
         [Fact]
         public void TextFormatHelper_MapsAlignments()
         {

@@ -61,7 +61,7 @@ namespace Zalteno.Controls.Tests
             return new TestSkinForm { Text = "Skin form", Icon = SystemIcons.Application, HelpButton = true, Size = new Size(400, 300) };
         }
 
-        // Job 5: the caption shows icon, title and the four boxes; hovering a box changes its look; help raises
+        // The caption shows icon, title and the four boxes; hovering a box changes its look; help raises
         // HelpButtonClicked; close closes the form.
         [Fact]
         public void SkinForm_PaintsCaptionControls_HoverLook_AndHelpBox()
@@ -103,7 +103,7 @@ namespace Zalteno.Controls.Tests
             }
         }
 
-        // Job 6: 26-pixel caption, not resizable, the dialog back colour in both renderers.
+        // 26-pixel caption, not resizable, the dialog back colour in both renderers.
         [Fact]
         public void DialogSkinForm_DialogCaptionAndLook_NotResizable()
         {
