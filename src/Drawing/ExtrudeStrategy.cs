@@ -175,13 +175,14 @@ namespace Zalteno.Controls.Drawing
                     for (Int32 i = 0; i < count; i++)
                     {
                         // The path must be recreated after each loop iteration.
-                        GraphicsPath path = new GraphicsPath();
-                        path.AddString(text, fontFamily, (Int32)fontStyle, fontSize,
-                            new Rectangle(rect.X + i * -_offsetX / count, rect.Y + i * -_offsetY / count, rect.Width, rect.Height), textFormat);
+                        using (GraphicsPath path = new GraphicsPath())
+                        {
+                            path.AddString(text, fontFamily, (Int32)fontStyle, fontSize,
+                                new Rectangle(rect.X + i * -_offsetX / count, rect.Y + i * -_offsetY / count, rect.Width, rect.Height), textFormat);
 
-                        graphics.DrawPath(outlinePen, path);
-                        graphics.FillPath(textBrush, path);
-                        path.Dispose();
+                            graphics.DrawPath(outlinePen, path);
+                            graphics.FillPath(textBrush, path);
+                        }
                     }
                 }
                 finally
